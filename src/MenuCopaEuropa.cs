@@ -1,0 +1,83 @@
+using UnityEngine;
+
+/// <summary>
+/// Cup-selection panel for the "EUROPA" cup; PoeMenu animates it in, TiraMenu animates it out.
+/// </summary>
+public class MenuCopaEuropa : MonoBehaviour
+{
+	public GameObject MenuCopaEUROLinha1;
+	public GameObject MenuCopaEUROLinha2;
+	public GameObject MenuCopaEUROBack;
+	public GameObject MenuCopaEUROTitulo;
+
+	public void PoeMenu()
+	{
+		// If a EUROPA cup is already in progress, the two menu singletons are destroyed and the
+		// Copa scene is loaded instead of showing this panel.
+		if(P31Prefs.getString("CopaAtual") == "EUROPA")
+		{
+			Destroy(ControlaMenus.Instance);
+			Destroy(AnimaPrompts.Instance);
+			
+			// LoadLevel does not return early, so the rest of this method still runs during the
+			// frame the scene switch is requested.
+			Application.LoadLevel("Copa");
+		}
+
+		// The title is not reset to zero, so it only pops in if something else already shrank it.
+		MenuCopaEUROLinha1.transform.localScale = Vector3.zero;
+		MenuCopaEUROLinha2.transform.localScale = Vector3.zero;
+		MenuCopaEUROBack.transform.localScale = Vector3.zero;
+
+		OpcoesDeJogo.Instance.qualCopa = "EUROPA";
+
+		VerificaTimesTournament();
+
+		// Each piece grows from zero; the times 0.3, 0.6 and 0.9 make the rows and the back button
+		// arrive one after another.
+		iTween.ScaleTo(MenuCopaEUROLinha1, iTween.Hash("scale", new Vector3(1f, 1f, 1f), "time", 0.3f, "easeType", "easeOutBack"));
+		iTween.ScaleTo(MenuCopaEUROLinha2, iTween.Hash("scale", new Vector3(1f, 1f, 1f), "time", 0.6f, "easeType", "easeOutBack"));
+		iTween.ScaleTo(MenuCopaEUROBack, iTween.Hash("scale", new Vector3(1f, 1f, 1f), "time", 0.9f, "easeType", "easeOutBack"));
+		iTween.ScaleTo(MenuCopaEUROTitulo, iTween.Hash("scale", new Vector3(1f, 1f, 1f), "time", 0.3f, "easeType", "easeOutBack"));
+	}
+
+	public void TiraMenu()
+	{
+		iTween.ScaleTo(MenuCopaEUROLinha1, iTween.Hash("scale", new Vector3(0f, 0f, 1f), "time", 0.6f, "easeType", "easeInBack"));
+		iTween.ScaleTo(MenuCopaEUROLinha2, iTween.Hash("scale", new Vector3(0f, 0f, 1f), "time", 0.3f, "easeType", "easeInBack"));
+		iTween.ScaleTo(MenuCopaEUROBack, iTween.Hash("scale", new Vector3(0f, 0f, 1f), "time", 0.3f, "easeType", "easeInBack"));
+		iTween.ScaleTo(MenuCopaEUROTitulo, iTween.Hash("scale", new Vector3(0f, 0f, 1f), "time", 0.6f, "easeType", "easeInBack"));
+	}
+
+	void VerificaTimesTournament()
+	{
+		int how = ES2.Load<int>("minisoccer.txt?tag=contagemTimes");
+
+		// Nothing is unlocked while ten or fewer teams are saved; with 12 saved, teams time1 to
+		// time12 are checked.
+		if (how > 9)
+		{
+			for (int w = 1; w <= how; w++)
+			{
+				string nomes = ES2.Load<string>("minisoccer.txt?tag=time" + w.ToString());
+
+				// Only a team whose card exists in the scene as name + "TOUR" is unlocked; saved
+				// names without a card are skipped.
+				if (GameObject.Find(nomes + "TOUR") && nomes + "TOUR" == GameObject.Find(nomes + "TOUR").name)
+				{
+					GameObject FichaNome = GameObject.Find(nomes + "TOUR");
+					FichaNome.GetComponent<EscolheTime>().usar = 1;
+
+					//TIRO O "CADEADO" DO TIME
+					foreach (Transform child in FichaNome.transform)
+					{
+						if(child.name == "Cadeado")
+						{
+							child.GetComponent<UISprite>().enabled = false;
+						}
+					}
+				}
+			}
+		}
+	}
+}
