@@ -24,6 +24,8 @@ namespace UnityEngine {
 		internal static event Action frameHooks;
 		/// <summary>Runs after the scripts' Update each frame, like a component updated by the engine (iTween).</summary>
 		internal static event Action<float> tweenHooks;
+		/// <summary>Run by Reset: the plug-in stand-ins forget their listeners and state, as a new run of the player would.</summary>
+		internal static Action resetHooks;
 
 		internal static IEnumerable<GameObject> Objects() { return objects.ToArray(); }
 		internal static void Register(GameObject g) { objects.Add(g); }
@@ -36,6 +38,20 @@ namespace UnityEngine {
 			Time.Reset();
 			Input.Clear();
 			frameHooks = null; tweenHooks = null;
+			if (resetHooks != null) resetHooks();
+		}
+
+		/// <summary>Runs a plug-in's answer after LateUpdate, `frames` frames from now, as a native callback
+		/// arrives; what it throws is reported like the scripts' errors.</summary>
+		internal static void Later(int frames, Action answer) {
+			int at = Time.frameCount + frames;
+			Action hook = null;
+			hook = () => {
+				if (Time.frameCount < at) return;
+				frameHooks -= hook;
+				try { answer(); } catch (Exception e) { Report(e); }
+			};
+			frameHooks += hook;
 		}
 
 		internal static void Report(Exception e) {

@@ -104,6 +104,7 @@ namespace UnityEngine {
 	public static class Resources {
 		/// <summary>Missing art: a blank placeholder texture carrying the asked name.</summary>
 		public static Object Load(string path) { return new Texture2D(1, 1) { name = path }; }
+		public static Object Load(string path, Type type) { return Load(path); }
 		public static void UnloadUnusedAssets() { }
 	}
 
