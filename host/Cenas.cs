@@ -26,13 +26,20 @@ static class Cenas {
 		"AtualizaMoedas: UILabel AtualizaMoedas", "AtualizaPontos: UILabel AtualizaPontos", "AtualizaNomeGC: UILabel AtualizaNomeGC",
 		"IniciaFacebook: IniciaFacebook", "iniciaAds: iniciaAds", "ProcuraOD: ProcuraOD",
 		"CancelaBuscaOD: UISprite BoxCollider UIButton CancelaBuscaOD", "ConvidaAmigoVS: UISprite BoxCollider UIButton ConvidaAmigoVS",
-		"OponenteDesconectou: UISprite OponenteDesconectou", "CompartilhaFacebook: UISprite BoxCollider UIButton CompartilhaFacebook",
+		"OponenteDesconectou: UISprite OponenteDesconectou scale=0", "CompartilhaFacebook: UISprite BoxCollider UIButton CompartilhaFacebook",
 		// the connect button of each section (the main menu's is its MenuInicialConectaFacebook)
 		"MenuInicialConectaFacebook: UISprite BoxCollider UIButton ConectaFacebook qualSecao=Menu",
 		"ConectaFacebookConfig: UISprite BoxCollider UIButton ConectaFacebook qualSecao=Config",
 		"ConectaFacebookFreeGold: UISprite BoxCollider UIButton ConectaFacebook qualSecao=FreeGold",
-		"PromptMenu", "Tutorial", "ConectarGC",
-		"FraseTutorial: UILabel", "MaoTutorial0", "BarraMaisResources", "Musica: AudioSource",
+		// prompts, badges and the tutorial's hand start hidden
+		"PromptMenu", "Tutorial: UISprite scale=0", "ConectarGC: UISprite scale=0", "lente: UISprite scale=0",
+		"promptRetry: UISprite scale=0", "promptSkillsAdversario: UISprite scale=0", "promptEsperaInicio: UISprite scale=0",
+		"notifBrasil: UISprite scale=0", "notifEuropa: UISprite scale=0", "notifMundo: UISprite scale=0",
+		"FraseTutorial: UILabel", "MaoTutorial0: UISprite scale=0", "BarraMaisResources", "Musica: AudioSource",
+		"MenuStatsSeloCor: UISprite CoresDivisions", "MenuDisivionSeloCor: UISprite CoresDivisions", "SeloOP: UISprite CoresDivisions",
+		"botaoSkill1: UISprite BoxCollider UIButton CompraSkill valorInicial=60", "botaoSkill2: UISprite BoxCollider UIButton CompraSkill valorInicial=70",
+		"botaoSkill3: UISprite BoxCollider UIButton CompraSkill valorInicial=80", "botaoSkill4: UISprite BoxCollider UIButton CompraSkill valorInicial=50",
+		"botaoValor1: UILabel text=60", "botaoValor2: UILabel text=70", "botaoValor3: UILabel text=80", "botaoValor4: UILabel text=50",
 	};
 
 	static readonly string[] copa = { "mostraAds: mostraAds", "AtualizaMoedas: UILabel AtualizaMoedas" };
@@ -51,15 +58,20 @@ static class Cenas {
 		"goleiroP2: BoxCollider pos=0,0.38,17", "rede001: BoxCollider pos=0,1,-19", "rede002: BoxCollider pos=0,1,19",
 		"Cena: Animation", "CubeSaida", "fogo: ParticleSystem", "torcidaSom: AudioSource",
 		"TimeP1CCPU: UISprite", "TacaCCPU: UISprite", "FraseTutorial: UILabel", "topLeft", "bottomRight",
+		// prompts and notices start hidden
+		"promptWin: UISprite scale=0", "promptLose: UISprite scale=0", "promptCampeao: UISprite scale=0", "promptPause: UISprite scale=0",
+		"promptTutorial: UISprite scale=0", "promptSemDinheiro: UISprite scale=0", "lentePrompt: UISprite scale=0", "fundoPrompt: UISprite scale=0",
+		"NGUIgoal: UISprite scale=0", "NGUIfora: UILabel scale=0", "NGUIgoldenGoal: UILabel scale=0", "frasePerdeu: UILabel scale=0",
 	};
 
 	/// <summary>Fields that name another object than themselves.</summary>
 	static readonly Dictionary<string, string> apelidos = new Dictionary<string, string> {
 		{ "cam", "Main Camera" }, { "sourceCamera", "Main Camera" }, { "objectToFollow", "Bola" }, { "bola", "Bola" },
+		{ "promptPerdeu", "promptLose" }, { "promptGanhou", "promptWin" }, { "NGUIgol", "NGUIgoal" },
 	};
 
 	/// <summary>The teams of the three cups: their shop tiles (named after the team) and cup tiles ("team" + "TOUR").</summary>
-	static readonly string[] times = { };
+	static readonly string[] times = { "CARIOCA", "PAULISTA", "MINEIRO", "GAUCHO", "BAIANO", "PARANAENSE", "PERNAMBUCANO", "CEARENSE", "GOIANO", "ARGENTINA", "ALEMANHA", "ITALIA" };
 
 	static readonly Dictionary<string, UnityEngine.Object> recursos = new Dictionary<string, UnityEngine.Object>();
 	static readonly HashSet<GameObject> criados = new HashSet<GameObject>();
@@ -100,6 +112,7 @@ static class Cenas {
 			if (e < 0) { Adiciona(o, Tipo(p)); continue; }
 			string k = p.Substring(0, e), v = p.Substring(e + 1);
 			if (k == "tag") o.tag = v;
+			else if (k == "scale") o.transform.localScale = Vector3.one * float.Parse(v, CultureInfo.InvariantCulture);
 			else if (k == "pos") { float[] n = v.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray(); o.transform.position = new Vector3(n[0], n[1], n[2]); }
 			else Host.Atribui(o, k, v);
 		}

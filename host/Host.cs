@@ -88,8 +88,10 @@ public static class Host {
 
 	/// <summary>The object with that name: an active one first, else an inactive one.</summary>
 	static GameObject Objeto(string nome) {
-		nome = nome.Replace('_', ' ');
-		GameObject[] todos = Engine.Objects().Where(g => g.name == nome).ToArray();
+		string[] caminho = nome.Replace('_', ' ').Split('/');
+		GameObject[] todos = Engine.Objects().Where(g => g.name == caminho[0]).ToArray();
+		if (caminho.Length > 1)
+			todos = todos.Select(g => caminho.Skip(1).Aggregate(g.transform, (t, n) => t == null ? null : t.Find(n))).Where(t => t != null).Select(t => t.gameObject).ToArray();
 		GameObject o = todos.FirstOrDefault(g => g.activeInHierarchy) ?? todos.FirstOrDefault();
 		if (o == null) throw new ArgumentException("no object named " + nome);
 		return o;
@@ -111,7 +113,10 @@ public static class Host {
 			else arg = s;
 		}
 		Print("tap " + o.name + " " + a[2] + (arg != null ? " " + arg : ""));
-		o.SendMessage(a[2], arg, SendMessageOptions.RequireReceiver);
+		// Like a button's click, it calls the method on the object's scripts in use (enabled ones).
+		bool recebeu = false;
+		foreach (MonoBehaviour mb in o.GetComponents<MonoBehaviour>()) if (mb.enabled) recebeu |= mb.CallMessage(a[2], arg);
+		if (!recebeu) Print("(no enabled script of " + o.name + " has " + a[2] + ")");
 	}
 
 	static void Set(GameObject o, string campo, string valor) {

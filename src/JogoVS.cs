@@ -1820,7 +1820,7 @@ public class JogoVS : MonoBehaviour
     }
     
     /// <summary>
-    /// Pausing or resuming the app mid-match counts as a loss for this player, records a lost match
+    /// Pausing the app mid-match counts once as a loss for this player, records a lost match
     /// and, only when behind on the scoreboard, takes points away. In any multiplayer match it then
     /// leaves the room and returns to the menu on resume.
     /// </summary>
@@ -1828,7 +1828,7 @@ public class JogoVS : MonoBehaviour
     {        
         if(!OpcoesDeJogo.Instance.CPU)
         {
-            if(acabou != 1)
+            if(acabou != 1 && jaPerdeu == 0)
             {
                 // Records that the leave penalty has been applied.
                 jaPerdeu = 1;

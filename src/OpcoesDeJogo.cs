@@ -86,6 +86,10 @@ public class OpcoesDeJogo : MonoBehaviour {
 		if (P31Prefs.hasKey("Round")) {
 			round = P31Prefs.getInt("Round");
 		}
+		// The Play Games name that the online screens show.
+		if (Prime31.PlayGameServices.isSignedIn()) {
+			PlayerPrefs.SetString("nomeGC", Prime31.PlayGameServices.getLocalPlayerInfo().name);
+		}
 	}
 
 	/// <summary>

@@ -112,6 +112,7 @@ public class ProcuraOD : MonoBehaviour {
 		Prime31.GPGMultiplayerManager.onRealTimeMessageReceivedEvent -= onRealTimeMessageReceivedEvent;
 		Prime31.GPGMultiplayerManager.onRoomConnectedEvent -= onRoomConnectedEvent;	
 		Prime31.GPGMultiplayerManager.onDisconnectedFromRoomEvent -= onDisconnectedFromRoomEvent;
+		Prime31.GPGMultiplayer.leaveRoom();
 		
 	}
 	

@@ -9,6 +9,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 public class iTween {
@@ -44,6 +45,9 @@ public class iTween {
 	/// <summary>Starts a tween; begin runs when the delay is over, reads the start values and
 	/// gives what applies the progress (0 to 1).</summary>
 	internal static void Add(GameObject target, string kind, Hashtable args, Func<Action<float>> begin) {
+		// The same tween asked again (each frame, from an Update) goes on instead of starting over.
+		Tween same = tweens.Find(t => ReferenceEquals(t.target, target) && t.kind == kind);
+		if (same != null && same.args.Count == args.Count && args.Keys.Cast<object>().All(k => same.args.Contains(k) && Equals(same.args[k], args[k]))) return;
 		tweens.RemoveAll(t => ReferenceEquals(t.target, target) && t.kind == kind);
 		tweens.Add(new Tween {
 			target = target, kind = kind, args = args, begin = begin, frame = Time.frameCount,
