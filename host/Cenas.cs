@@ -32,7 +32,7 @@ static class Cenas {
 		"ConectaFacebookConfig: UISprite BoxCollider UIButton ConectaFacebook qualSecao=Config",
 		"ConectaFacebookFreeGold: UISprite BoxCollider UIButton ConectaFacebook qualSecao=FreeGold",
 		// prompts, badges and the tutorial's hand start hidden
-		"PromptMenu", "Tutorial: UISprite scale=0", "ConectarGC: UISprite scale=0", "lente: UISprite scale=0",
+		"PromptMenu: PromptMenu", "Tutorial: UISprite scale=0", "ConectarGC: UISprite scale=0", "lente: UISprite scale=0",
 		"promptRetry: UISprite scale=0", "promptSkillsAdversario: UISprite scale=0", "promptEsperaInicio: UISprite scale=0",
 		"notifBrasil: UISprite scale=0", "notifEuropa: UISprite scale=0", "notifMundo: UISprite scale=0",
 		"FraseTutorial: UILabel", "MaoTutorial0: UISprite scale=0", "BarraMaisResources", "Musica: AudioSource",
@@ -52,12 +52,13 @@ static class Cenas {
 		"PauseNGUI: PauseNGUI", "TravaCamera: TravaCamera", "Sombra: Sombra",
 		"SegueBolaAndroid: MeshRenderer SegueBolaAndroid", "Torcida: BoxCollider Torcida tag=Torcida",
 		"UIViewport: Camera UIViewport", "minhasMoedas: UILabel AtualizaMoedas", "Loading: Loading",
-		"Gol1: BoxCollider MeshRenderer pos=0,0,-18", "Gol2: BoxCollider MeshRenderer pos=0,0,18", "Fora: BoxCollider",
+		"Gol1: BoxCollider MeshRenderer isTrigger=true pos=0,0,-18", "Gol2: BoxCollider MeshRenderer isTrigger=true pos=0,0,18",
+		"Fora: BoxCollider isTrigger=true",
 		"Trave1: BoxCollider pos=0,1,-18", "Trave2: BoxCollider pos=0,1,18", "PinosP1: BoxCollider pos=0,0.38,-10",
 		"PinosP2: BoxCollider pos=0,0.38,10", "laterais: BoxCollider", "goleiroP1: BoxCollider pos=0,0.38,-17",
 		"goleiroP2: BoxCollider pos=0,0.38,17", "rede001: BoxCollider pos=0,1,-19", "rede002: BoxCollider pos=0,1,19",
 		"Cena: Animation", "CubeSaida", "fogo: ParticleSystem", "torcidaSom: AudioSource",
-		"TimeP1CCPU: UISprite", "TacaCCPU: UISprite", "FraseTutorial: UILabel", "topLeft", "bottomRight",
+		"TimeP1CCPU: UISprite", "TacaCCPU: UISprite", "FraseTutorial: UILabel", "topLeft: pos=-2,2,0", "bottomRight: pos=2,0,0",
 		// prompts and notices start hidden
 		"promptWin: UISprite scale=0", "promptLose: UISprite scale=0", "promptCampeao: UISprite scale=0", "promptPause: UISprite scale=0",
 		"promptTutorial: UISprite scale=0", "promptSemDinheiro: UISprite scale=0", "lentePrompt: UISprite scale=0", "fundoPrompt: UISprite scale=0",
@@ -70,7 +71,8 @@ static class Cenas {
 		{ "promptPerdeu", "promptLose" }, { "promptGanhou", "promptWin" }, { "NGUIgol", "NGUIgoal" },
 	};
 
-	/// <summary>The teams of the three cups: their shop tiles (named after the team) and cup tiles ("team" + "TOUR").</summary>
+	/// <summary>The teams with a shop tile (named after the team) and a cup tile (team + "TOUR"): the starting
+	/// save's nine and three to buy; a team the save names is added (Times).</summary>
 	static readonly string[] times = { "CARIOCA", "PAULISTA", "MINEIRO", "GAUCHO", "BAIANO", "PARANAENSE", "PERNAMBUCANO", "CEARENSE", "GOIANO", "ARGENTINA", "ALEMANHA", "ITALIA" };
 
 	static readonly Dictionary<string, UnityEngine.Object> recursos = new Dictionary<string, UnityEngine.Object>();
@@ -97,8 +99,8 @@ static class Cenas {
 			case "Dia": case "Noite": case "Chuva": lista.AddRange(partida); break;
 			default: UnityEngine.Debug.output("(no such scene: " + cena + ")"); break;
 		}
-		List<GameObject> cenaObjs = lista.Select(Cria).ToList();
-		if (cena == "Menu") cenaObjs.AddRange(PecasDoMenu());
+		foreach (string linha in lista) Cria(linha);
+		if (cena == "Menu") PecasDoMenu();
 		Preenche();
 	}
 
@@ -130,21 +132,19 @@ static class Cenas {
 	}
 
 	/// <summary>The Menu's named pieces: team tiles, ball prices and marks, skill pips (own and the opponent's).</summary>
-	static IEnumerable<GameObject> PecasDoMenu() {
+	static void PecasDoMenu() {
 		foreach (string t in Times()) {
 			GameObject loja = Cria(t + ": UISprite BoxCollider");
 			Filho(loja, "TimeValor: UILabel");
 			Filho(loja, "Comprado: UISprite enabled=false");
-			GameObject copa = Cria(t + "TOUR: UISprite BoxCollider EscolheTime");
-			Filho(copa, "Cadeado: UISprite");
-			yield return loja; yield return copa;
+			Filho(Cria(t + "TOUR: UISprite BoxCollider EscolheTime"), "Cadeado: UISprite");
 		}
 		for (int b = 1; b <= 5; b++) {
-			yield return Cria("CompradoBola" + b + ": UISprite enabled=false");
-			yield return Cria("Bola" + b + "Valor: UILabel");
+			Cria("CompradoBola" + b + ": UISprite enabled=false");
+			Cria("Bola" + b + "Valor: UILabel");
 		}
 		for (int s = 1; s <= 4; s++)
-			for (int n = 1; n <= 5; n++) { yield return Cria("S" + s + "B" + n + ": UISprite"); yield return Cria("S" + s + "B" + n + "P2: UISprite"); }
+			for (int n = 1; n <= 5; n++) { Cria("S" + s + "B" + n + ": UISprite"); Cria("S" + s + "B" + n + "P2: UISprite"); }
 	}
 
 	/// <summary>The cups' teams, and any other team the save names (time1, time2, ...).</summary>

@@ -2,7 +2,7 @@
 // collision calls, the inspector and the application's pause and quit calls do. Each command
 // returns what it printed, with the Debug lines (the stand-ins log through Debug) written meanwhile.
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -162,10 +162,11 @@ public static class Host {
 		}
 	}
 
-	static IEnumerable Valores(Component c) {
+	static IEnumerable<string> Valores(Component c) {
 		BindingFlags bf = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
-		System.Collections.Generic.List<string> lista = new System.Collections.Generic.List<string>();
+		List<string> lista = new List<string>();
 		if (c is Behaviour b) lista.Add("enabled=" + b.enabled);
+		if (c is Renderer r) lista.Add("texture=" + Texto(r.material.mainTexture));
 		for (Type tipo = c.GetType(); tipo != typeof(MonoBehaviour) && tipo != typeof(Behaviour) && tipo != typeof(Component); tipo = tipo.BaseType) {
 			foreach (FieldInfo f in tipo.GetFields(bf))
 				if (Simples(f.FieldType)) lista.Add(f.Name + "=" + Texto(f.GetValue(c)));
@@ -180,7 +181,7 @@ public static class Host {
 	}
 
 	static bool Simples(Type t) {
-		return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(Vector3) || t == typeof(Color) || t == typeof(Rect);
+		return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(Vector3) || t == typeof(Color) || t == typeof(Rect) || t == typeof(Texture);
 	}
 
 	static string Texto(object v) {
