@@ -64,13 +64,18 @@ public class CamMove : MonoBehaviour {
 	}
 
 	void Posiciona () {
+		Posiciona(transform, bola, angulo, altura, distancia, inclinacao);
+	}
+
+	// Puts the camera behind the ball, facing angulo; CamMoveVS places its camera the same way.
+	public static void Posiciona (Transform camera, Transform bola, float angulo, float altura, float distancia, float inclinacao) {
 		Vector3 centro = new Vector3(bola.position.x, 0, bola.position.z);
-		transform.position = centro + Quaternion.Euler(0, angulo, 0) * new Vector3(0, altura, -distancia);
-		transform.rotation = Quaternion.Euler(inclinacao, angulo, 0);
+		camera.position = centro + Quaternion.Euler(0, angulo, 0) * new Vector3(0, altura, -distancia);
+		camera.rotation = Quaternion.Euler(inclinacao, angulo, 0);
 	}
 
 	// Turns by at most passo degrees the shorter way round.
-	static float Gira (float atual, float alvo, float passo) {
+	public static float Gira (float atual, float alvo, float passo) {
 		float falta = Mathf.Repeat(alvo - atual + 180f, 360f) - 180f;
 		if (Mathf.Abs(falta) <= passo) {
 			return alvo;

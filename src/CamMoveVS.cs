@@ -45,7 +45,7 @@ public class CamMoveVS : MonoBehaviour {
 				angulo += arrasto;
 				anguloAlvo += arrasto;
 			}
-			angulo = Gira(angulo, anguloAlvo, rapidezVira * Time.deltaTime);
+			angulo = CamMove.Gira(angulo, anguloAlvo, rapidezVira * Time.deltaTime);
 			Posiciona();
 		}
 		// Read by JogoVS's "Jogo" case in this order.
@@ -87,16 +87,6 @@ public class CamMoveVS : MonoBehaviour {
 	}
 
 	void Posiciona () {
-		Vector3 centro = new Vector3(bola.position.x, 0, bola.position.z);
-		transform.position = centro + Quaternion.Euler(0, angulo, 0) * new Vector3(0, altura, -distancia);
-		transform.rotation = Quaternion.Euler(inclinacao, angulo, 0);
-	}
-
-	static float Gira (float atual, float alvo, float passo) {
-		float falta = Mathf.Repeat(alvo - atual + 180f, 360f) - 180f;
-		if (Mathf.Abs(falta) <= passo) {
-			return alvo;
-		}
-		return atual + Mathf.Sign(falta) * passo;
+		CamMove.Posiciona(transform, bola, angulo, altura, distancia, inclinacao);
 	}
 }
