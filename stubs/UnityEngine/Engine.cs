@@ -36,6 +36,7 @@ namespace UnityEngine {
 			objects.Clear(); destroyQueue.Clear(); errors.Clear();
 			pendingLevel = null; loading = false; fixedAccumulator = 0;
 			Time.Reset();
+			AudioListener.pause = false; AudioListener.volume = 1;
 			Input.Clear();
 			frameHooks = null; tweenHooks = null;
 			if (resetHooks != null) resetHooks();
