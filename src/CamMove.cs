@@ -57,9 +57,13 @@ public class CamMove : MonoBehaviour {
 		Posiciona();
 	}
 
-	// Direction from the ball to the centre of the goal that jogador attacks.
 	float AnguloDoGol () {
-		Vector3 alvo = (jogador == 1 ? jogo.Gol2 : jogo.Gol1).transform.position - bola.position;
+		return AnguloDoGol(bola, jogador == 1 ? jogo.Gol2 : jogo.Gol1);
+	}
+
+	// Direction from the ball to the centre of the goal attacked; CamMoveVS aims the same way.
+	public static float AnguloDoGol (Transform bola, Collider gol) {
+		Vector3 alvo = gol.transform.position - bola.position;
 		return Mathf.Atan2(alvo.x, alvo.z) * Mathf.Rad2Deg;
 	}
 

@@ -82,8 +82,7 @@ public class CamMoveVS : MonoBehaviour {
 	}
 
 	float AnguloDoGol () {
-		Vector3 alvo = (jogador == 1 ? jogoVS.Gol2 : jogoVS.Gol1).transform.position - bola.position;
-		return Mathf.Atan2(alvo.x, alvo.z) * Mathf.Rad2Deg;
+		return CamMove.AnguloDoGol(bola, jogador == 1 ? jogoVS.Gol2 : jogoVS.Gol1);
 	}
 
 	void Posiciona () {

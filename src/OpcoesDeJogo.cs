@@ -67,12 +67,12 @@ public class OpcoesDeJogo : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 
 		try {
-			ES2.Load<int>("minisoccer.txt?tag=moedas");
+			moedas = ES2.Load<int>("minisoccer.txt?tag=moedas");
 		}
 		catch (System.Exception) {
 			SaveInicial();
+			moedas = ES2.Load<int>("minisoccer.txt?tag=moedas");
 		}
-		moedas = ES2.Load<int>("minisoccer.txt?tag=moedas");
 		pontos = ES2.Load<int>("minisoccer.txt?tag=pontos");
 		skill1 = ES2.Load<int>("minisoccer.txt?tag=skill1");
 		skill2 = ES2.Load<int>("minisoccer.txt?tag=skill2");

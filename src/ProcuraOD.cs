@@ -82,8 +82,8 @@ public class ProcuraOD : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Runs the same cleanup as Desabilita, so turning the object off also ends the search and
-	/// drops the subscriptions.
+	/// Runs Desabilita's cleanup but for leaving the room (the match goes on in it when the field
+	/// loads), so turning the object off also ends the search and drops the subscriptions.
 	/// </summary>
 	void OnDisable() {
 		

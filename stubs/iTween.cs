@@ -136,13 +136,12 @@ public class iTween {
 	/// <summary>Sets the alpha given and fades back to the present one.</summary>
 	public static void FadeFrom(GameObject target, Hashtable args) { FadeFrom(target, args, Number(args, "alpha", 0)); }
 
-	/// <summary>Tweens the volume (and pitch) of the object's AudioSource.</summary>
+	/// <summary>Tweens the volume of the object's AudioSource.</summary>
 	public static void AudioTo(GameObject target, Hashtable args) {
 		AudioSource source = target.GetComponent<AudioSource>();
 		Add(target, "audio", args, () => {
-			float volume = source.volume, pitch = source.pitch;
-			float toVolume = Number(args, "volume", volume), toPitch = Number(args, "pitch", pitch);
-			return t => { source.volume = Lerp(volume, toVolume, t); source.pitch = Lerp(pitch, toPitch, t); };
+			float volume = source.volume, toVolume = Number(args, "volume", volume);
+			return t => source.volume = Lerp(volume, toVolume, t);
 		});
 	}
 

@@ -6,15 +6,8 @@ using UnityEngine;
 public static class P31Prefs {
 	const string file = "P31Prefs.txt";
 
-	/// <summary>The key's number; 0 when it was never set.</summary>
-	public static int getInt(string key) {
-		string v; int i;
-		return PlayerPrefs.Read(file).TryGetValue(key, out v) && int.TryParse(v, out i) ? i : 0;
-	}
-	public static string getString(string key) {
-		string v;
-		return PlayerPrefs.Read(file).TryGetValue(key, out v) ? v : "";
-	}
+	public static int getInt(string key) { return PlayerPrefs.GetInt(file, key); }
+	public static string getString(string key) { return PlayerPrefs.GetString(file, key); }
 	public static bool hasKey(string key) { return PlayerPrefs.Read(file).ContainsKey(key); }
 	public static void setInt(string key, int value) { PlayerPrefs.Write(file, key, value.ToString()); }
 	public static void setString(string key, string value) { PlayerPrefs.Write(file, key, value); }

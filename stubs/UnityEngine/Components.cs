@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 
-	public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
+	public enum ForceMode { Impulse }
 
 	/// <summary>A body moved each fixed step: impulses change its velocity, gravity pulls it down
 	/// (never below the height it rests at) and friction slows it until it sleeps.</summary>
@@ -14,33 +14,19 @@ namespace UnityEngine {
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool useGravity = true;
-		public bool isKinematic;
-		public float mass = 1;
 		public float drag = 0.5f;
-		public float angularDrag = 0.5f;
 		internal float? restHeight;
 
-		public void AddForce(Vector3 force, ForceMode mode) {
-			switch (mode) {
-				case ForceMode.Impulse: velocity += force / mass; break;
-				case ForceMode.VelocityChange: velocity += force; break;
-				case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-				default: velocity += force * Time.fixedDeltaTime; break;
-			}
-		}
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+		/// <summary>An impulse on a body of unit mass: it changes the velocity at once.</summary>
+		public void AddForce(Vector3 force, ForceMode mode) { velocity += force; }
 		public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
-		public void AddTorque(Vector3 torque) { angularVelocity += torque / mass * Time.fixedDeltaTime; }
+		public void AddTorque(Vector3 torque) { angularVelocity += torque * Time.fixedDeltaTime; }
 		public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z)); }
 
 		/// <summary>Nearly still: under the engine's sleep threshold.</summary>
 		public bool IsSleeping() { return velocity.sqrMagnitude < 0.01f && angularVelocity.sqrMagnitude < 0.01f; }
-		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
 
 		internal void Step(float dt) {
-			if (isKinematic) return;
 			if (restHeight == null) restHeight = transform.position.y;
 			Vector3 p = transform.position;
 			if (useGravity) velocity += new Vector3(0, -9.81f, 0) * dt;
@@ -50,7 +36,7 @@ namespace UnityEngine {
 			transform.position = p;
 			float slow = grounded ? 1.5f + drag : drag;
 			velocity *= Mathf.Max(0, 1 - slow * dt);
-			angularVelocity *= Mathf.Max(0, 1 - (angularDrag + 1) * dt);
+			angularVelocity *= Mathf.Max(0, 1 - 1.5f * dt);
 			if (grounded && velocity.sqrMagnitude < 0.04f) velocity = Vector3.zero;
 			if (angularVelocity.sqrMagnitude < 0.04f) angularVelocity = Vector3.zero;
 		}
@@ -58,8 +44,6 @@ namespace UnityEngine {
 
 	public class Collider : Component {
 		public bool enabled = true;
-		public bool isTrigger;
-		public Rigidbody attachedRigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
 	}
 	public class BoxCollider : Collider { }
 	public class SphereCollider : Collider { }
@@ -74,11 +58,9 @@ namespace UnityEngine {
 		public Transform transform { get { return gameObject.transform; } }
 	}
 
-	public class Texture : Object {
-		public int width = 1, height = 1;
-	}
+	public class Texture : Object { }
 	public class Texture2D : Texture {
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public class Material : Object {
@@ -94,7 +76,6 @@ namespace UnityEngine {
 		public bool enabled = true;
 		Material own;
 		public Material material { get { if (own == null) own = new Material { name = name }; return own; } set { own = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		internal override void OnCopied() { own = null; }
 	}
 	public class MeshRenderer : Renderer { }
@@ -102,8 +83,6 @@ namespace UnityEngine {
 	public class Camera : Behaviour {
 		public float fieldOfView = 60;
 		public float orthographicSize = 5;
-		public bool orthographic;
-		public float depth;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		/// <summary>The first enabled camera tagged "MainCamera" on an active object.</summary>
 		public static Camera main {
@@ -116,29 +95,21 @@ namespace UnityEngine {
 				return null;
 			}
 		}
-		/// <summary>Screen pixels of a world point: a perspective projection (an orthographic one when orthographic).</summary>
+		/// <summary>Screen pixels of a world point: a perspective projection.</summary>
 		public Vector3 WorldToScreenPoint(Vector3 p) {
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
 			float w = Screen.width * rect.width, h = Screen.height * rect.height;
-			float half = orthographic ? orthographicSize : Mathf.Max(0.0001f, local.z) * (float)System.Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+			float half = Mathf.Max(0.0001f, local.z) * (float)System.Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
 			float sx = local.x / (half * w / h), sy = local.y / half;
 			return new Vector3(Screen.width * rect.x + (sx + 1) / 2 * w, Screen.height * rect.y + (sy + 1) / 2 * h, local.z);
 		}
 	}
 
-	public class AudioClip : Object { }
-
 	public class AudioSource : Behaviour {
 		public float volume = 1;
-		public float pitch = 1;
-		public bool loop;
-		public bool mute;
-		public AudioClip clip;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
 	}
 
 	public class AudioListener : Behaviour {
@@ -152,15 +123,12 @@ namespace UnityEngine {
 		public bool enabled = true;
 		public int bursts { get; private set; }
 		public void Emit() { bursts++; }
-		public void ClearParticles() { }
 	}
 
 	public class ParticleSystem : Component {
 		public bool isPlaying { get; private set; }
-		public bool enableEmission = true;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Clear() { }
 	}
 
 	public class TrailRenderer : Renderer {

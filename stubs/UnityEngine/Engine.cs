@@ -13,8 +13,7 @@ namespace UnityEngine {
 		internal class Invocation { public string method; public float at; public float repeat; }
 
 		static readonly List<GameObject> objects = new List<GameObject>();
-		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
-		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+		static readonly List<Object> destroyQueue = new List<Object>();
 		static float fixedAccumulator;
 		internal static string pendingLevel;
 		internal static bool loading;
@@ -103,9 +102,8 @@ namespace UnityEngine {
 			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null && g.activeInHierarchy) Activate(g);
 		}
 
-		internal static void QueueDestroy(Object o, float t) {
-			if (ReferenceEquals(o, null)) return;
-			destroyQueue.Add(new KeyValuePair<Object, float>(o, Time.time + t));
+		internal static void QueueDestroy(Object o) {
+			if (!ReferenceEquals(o, null)) destroyQueue.Add(o);
 		}
 
 		internal static void DestroyNow(Object o) {
@@ -142,22 +140,6 @@ namespace UnityEngine {
 			}
 		}
 
-		static void Call(MonoBehaviour mb, string method) {
-			string key = mb.GetType().FullName + "." + method;
-			MethodInfo m;
-			if (!methodCache.TryGetValue(key, out m)) {
-				m = null;
-				for (Type t = mb.GetType(); t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
-					m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				methodCache[key] = m;
-			}
-			if (m == null) return;
-			object r;
-			try { r = m.Invoke(mb, null); }
-			catch (TargetInvocationException e) { Report(e.InnerException); return; }
-			if (r is IEnumerator routine) mb.StartCoroutine(routine);
-		}
-
 		static void RunStarts() {
 			bool any = true;
 			while (any) {
@@ -165,7 +147,7 @@ namespace UnityEngine {
 				foreach (MonoBehaviour mb in Running()) {
 					if (mb.started || mb.destroyed || !mb.enabled || !mb.gameObject.activeInHierarchy) continue;
 					mb.started = true; any = true;
-					Call(mb, "Start");
+					mb.CallMessage("Start");
 				}
 			}
 		}
@@ -179,21 +161,18 @@ namespace UnityEngine {
 			while (fixedAccumulator >= Time.fixedDeltaTime - 1e-6f) {
 				fixedAccumulator -= Time.fixedDeltaTime;
 				Time.inFixedStep = true;
-				foreach (MonoBehaviour mb in Running()) if (mb.started) Call(mb, "FixedUpdate");
+				foreach (MonoBehaviour mb in Running()) if (mb.started) mb.CallMessage("FixedUpdate");
 				foreach (GameObject g in objects.ToArray())
 					if (g.activeInHierarchy) { Rigidbody rb = g.GetComponent<Rigidbody>(); if (rb != null) rb.Step(Time.fixedDeltaTime); }
-				ResumeCoroutines(c => c.waitFor is WaitForFixedUpdate);
 				Time.inFixedStep = false;
 			}
 
-			foreach (MonoBehaviour mb in Running()) if (mb.started) Call(mb, "Update");
+			foreach (MonoBehaviour mb in Running()) if (mb.started) mb.CallMessage("Update");
 			RunInvokes();
-			ResumeCoroutines(Ready);
+			ResumeCoroutines();
 			if (tweenHooks != null) tweenHooks(dt);
-			foreach (MonoBehaviour mb in Running()) if (mb.started) Call(mb, "LateUpdate");
+			foreach (MonoBehaviour mb in Running()) if (mb.started) mb.CallMessage("LateUpdate");
 			if (frameHooks != null) frameHooks();
-
-			ResumeCoroutines(c => c.waitFor is WaitForEndOfFrame);
 			EndOfFrame();
 		}
 
@@ -202,15 +181,15 @@ namespace UnityEngine {
 			object w = c.waitFor;
 			if (w is WaitForSeconds) return Time.time >= c.resumeAt - 1e-5f;
 			if (w is Coroutine other) return other.done;
-			return !(w is WaitForFixedUpdate) && !(w is WaitForEndOfFrame);
+			return true;
 		}
 
-		static void ResumeCoroutines(Predicate<Coroutine> ready) {
+		static void ResumeCoroutines() {
 			foreach (GameObject g in objects.ToArray()) {
 				if (!g.activeInHierarchy) continue;
 				foreach (Component comp in g.components.ToArray()) {
 					if (!(comp is MonoBehaviour mb) || mb.destroyed) continue;
-					foreach (Coroutine c in mb.coroutines.ToArray()) if (!c.done && ready(c)) Step(c);
+					foreach (Coroutine c in mb.coroutines.ToArray()) if (!c.done && Ready(c)) Step(c);
 				}
 			}
 		}
@@ -242,9 +221,7 @@ namespace UnityEngine {
 		}
 
 		static void EndOfFrame() {
-			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray()) {
-				if (Time.time >= d.Value - 1e-5f) { destroyQueue.Remove(d); DestroyNow(d.Key); }
-			}
+			while (destroyQueue.Count > 0) { Object o = destroyQueue[0]; destroyQueue.RemoveAt(0); DestroyNow(o); }
 			Input.Clear();
 			if (pendingLevel != null) {
 				string level = pendingLevel;

@@ -13,8 +13,6 @@ namespace UnityEngine {
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction {
 		internal IEnumerator routine;
@@ -28,13 +26,13 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		internal bool awoken, started;
-		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
+		internal List<Coroutine> coroutines = new List<Coroutine>();
+		internal List<Engine.Invocation> invokes = new List<Engine.Invocation>();
 
 		internal override Component Copy() {
 			MonoBehaviour c = (MonoBehaviour)MemberwiseClone();
-			typeof(MonoBehaviour).GetField("coroutines", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, new List<Coroutine>());
-			typeof(MonoBehaviour).GetField("invokes", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, new List<Engine.Invocation>());
+			c.coroutines = new List<Coroutine>();
+			c.invokes = new List<Engine.Invocation>();
 			c.awoken = false; c.started = false;
 			return c;
 		}
@@ -44,37 +42,44 @@ namespace UnityEngine {
 			CallMessage(value ? "OnEnable" : "OnDisable");
 		}
 
-		static MethodInfo FindMethod(Type t, string name, object value) {
-			for (; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
+		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+
+		/// <summary>The method of that name (private and inherited ones too) taking nothing or the value.</summary>
+		static MethodInfo FindMethod(Type type, string name, object value) {
+			string key = type.FullName + "." + name + ":" + (value == null ? "" : value.GetType().FullName);
+			MethodInfo found;
+			if (methods.TryGetValue(key, out found)) return found;
+			for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (m.Name != name) continue;
-					int n = m.GetParameters().Length;
-					if (n == 0 || (n == 1 && (value == null || m.GetParameters()[0].ParameterType.IsInstanceOfType(value)
-						|| Engine.CanConvert(value, m.GetParameters()[0].ParameterType)))) return m;
+					ParameterInfo[] p = m.GetParameters();
+					if (p.Length == 0 || (p.Length == 1 && Engine.CanConvert(value, p[0].ParameterType))) { found = m; break; }
 				}
 			}
-			return null;
+			methods[key] = found;
+			return found;
+		}
+
+		static object[] Arguments(MethodInfo m, object value) {
+			return m.GetParameters().Length == 0 ? null : new object[] { Engine.Convert(value, m.GetParameters()[0].ParameterType) };
 		}
 
 		/// <summary>Calls a method by name, with an optional argument; a method that yields runs as a coroutine.</summary>
 		internal bool CallMessage(string method, object value = null) {
 			MethodInfo m = FindMethod(GetType(), method, value);
 			if (m == null) return false;
-			object[] args = m.GetParameters().Length == 0 ? null : new object[] { Engine.Convert(value, m.GetParameters()[0].ParameterType) };
 			object result;
-			try { result = m.Invoke(this, args); }
+			try { result = m.Invoke(this, Arguments(m, value)); }
 			catch (TargetInvocationException e) { Engine.Report(e.InnerException); return true; }
 			if (result is IEnumerator routine) StartCoroutine(routine);
 			return true;
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value) {
-			MethodInfo m = FindMethod(GetType(), methodName, value);
+		public Coroutine StartCoroutine(string methodName) {
+			MethodInfo m = FindMethod(GetType(), methodName, null);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			object[] args = m.GetParameters().Length == 0 ? null : new object[] { Engine.Convert(value, m.GetParameters()[0].ParameterType) };
-			return StartCoroutine((IEnumerator)m.Invoke(this, args), methodName);
+			return StartCoroutine((IEnumerator)m.Invoke(this, Arguments(m, null)), methodName);
 		}
 		Coroutine StartCoroutine(IEnumerator routine, string methodName) {
 			Coroutine c = new Coroutine { routine = routine, methodName = methodName, owner = this };
@@ -86,10 +91,6 @@ namespace UnityEngine {
 		public void StopCoroutine(string methodName) {
 			foreach (Coroutine c in coroutines.ToArray()) if (c.methodName == methodName) { c.done = true; coroutines.Remove(c); }
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.done = true; coroutines.Remove(routine); } }
-		public void StopCoroutine(IEnumerator routine) {
-			foreach (Coroutine c in coroutines.ToArray()) if (c.routine == routine) { c.done = true; coroutines.Remove(c); }
-		}
 		public void StopAllCoroutines() {
 			foreach (Coroutine c in coroutines) c.done = true;
 			coroutines.Clear();
@@ -99,9 +100,7 @@ namespace UnityEngine {
 		public void InvokeRepeating(string methodName, float time, float repeatRate) {
 			invokes.Add(new Engine.Invocation { method = methodName, at = Time.time + time, repeat = repeatRate });
 		}
-		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
 
 		public static new void print(object message) { Debug.Log(message); }
 	}

@@ -28,8 +28,7 @@ namespace UnityEngine {
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		/// <summary>Destroys the object at the end of the frame (a component, or a GameObject with its children).</summary>
-		public static void Destroy(Object o) { Engine.QueueDestroy(o, 0); }
-		public static void Destroy(Object o, float t) { Engine.QueueDestroy(o, t); }
+		public static void Destroy(Object o) { Engine.QueueDestroy(o); }
 		public static void DontDestroyOnLoad(Object o) {
 			GameObject go = o as GameObject ?? (o is Component c ? c.gameObject : null);
 			if (go != null) go.transform.root.gameObject.keep = true;
@@ -39,12 +38,6 @@ namespace UnityEngine {
 			if (original is GameObject g) return g.Clone(null);
 			if (original is Component c) { GameObject copy = c.gameObject.Clone(null); return copy.GetComponent(c.GetType()); }
 			return original;
-		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			Object o = Instantiate(original);
-			Transform t = o is GameObject g ? g.transform : ((Component)o).transform;
-			t.position = position; t.rotation = rotation;
-			return o;
 		}
 		public static T FindObjectOfType<T>() where T : Object {
 			foreach (GameObject g in Engine.Objects()) {
@@ -60,12 +53,9 @@ namespace UnityEngine {
 	public sealed class GameObject : Object {
 		internal readonly List<Component> components = new List<Component>();
 		internal bool keep;
-		internal bool woken;
 		bool activeSelfValue = true;
 		public string tag = "Untagged";
-		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) {
 			this.name = name;
 			components.Add(new Transform { gameObject = this });
@@ -110,24 +100,9 @@ namespace UnityEngine {
 			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type) {
-			foreach (Component c in components) if (!c.destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() where T : class {
 			List<T> list = new List<T>();
 			foreach (Component c in components) if (!c.destroyed && c is T t) list.Add(t);
-			return list.ToArray();
-		}
-		public T GetComponentInChildren<T>() where T : class {
-			T own = GetComponent<T>();
-			if (own != null) return own;
-			foreach (Transform child in transform) { T t = child.gameObject.GetComponentInChildren<T>(); if (t != null) return t; }
-			return null;
-		}
-		public T[] GetComponentsInChildren<T>() where T : class {
-			List<T> list = new List<T>(GetComponents<T>());
-			foreach (Transform child in transform) list.AddRange(child.gameObject.GetComponentsInChildren<T>());
 			return list.ToArray();
 		}
 
@@ -135,10 +110,7 @@ namespace UnityEngine {
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		/// <summary>Calls the named method (private ones too) on every script of this object; not on an inactive object.</summary>
 		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
@@ -153,12 +125,6 @@ namespace UnityEngine {
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in transform) child.gameObject.BroadcastMessage(method, value, SendMessageOptions.DontRequireReceiver);
-		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		/// <summary>The active object with that name; a name holding '/' is a path from a root object.</summary>
 		public static GameObject Find(string name) {
@@ -176,14 +142,9 @@ namespace UnityEngine {
 			foreach (GameObject g in Engine.Objects()) if (g.name == name && g.activeInHierarchy) return g;
 			return null;
 		}
-		public static GameObject FindWithTag(string t) {
-			foreach (GameObject g in Engine.Objects()) if (g.tag == t && g.activeInHierarchy) return g;
-			return null;
-		}
-		public static GameObject FindGameObjectWithTag(string t) { return FindWithTag(t); }
 
 		internal GameObject Clone(Transform parent) {
-			GameObject copy = new GameObject(name) { tag = tag, layer = layer, activeSelfValue = activeSelfValue };
+			GameObject copy = new GameObject(name) { tag = tag, activeSelfValue = activeSelfValue };
 			copy.transform.parent = parent;
 			copy.transform.localPosition = transform.localPosition;
 			copy.transform.localRotation = transform.localRotation;
@@ -215,25 +176,18 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
 
 		public Collider collider { get { return gameObject.collider; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Camera camera { get { return gameObject.camera; } }
-		public AudioSource audio { get { return gameObject.audio; } }
 		public Animation animation { get { return gameObject.animation; } }
-		public ParticleEmitter particleEmitter { get { return gameObject.particleEmitter; } }
-		public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
 
 		public void SendMessage(string method) { gameObject.SendMessage(method); }
 		public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
 		public void SendMessage(string method, SendMessageOptions options) { gameObject.SendMessage(method, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options) { gameObject.SendMessage(method, value, options); }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 	}
 
 	public class Behaviour : Component {
@@ -247,7 +201,6 @@ namespace UnityEngine {
 			}
 		}
 		internal virtual void OnEnabledChanged(bool value) { }
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 	}
 
 	public class Transform : Component, IEnumerable {
@@ -257,27 +210,23 @@ namespace UnityEngine {
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
+		/// <summary>A new parent keeps the world position and rotation.</summary>
 		public Transform parent {
 			get { return parentValue; }
-			set { SetParent(value); }
-		}
-		public void SetParent(Transform p) { SetParent(p, true); }
-		public void SetParent(Transform p, bool worldPositionStays) {
-			Vector3 pos = position; Quaternion rot = rotation;
-			if (parentValue != null) parentValue.children.Remove(this);
-			parentValue = p;
-			if (p != null) p.children.Add(this);
-			if (worldPositionStays) { position = pos; rotation = rot; }
+			set {
+				Vector3 pos = position; Quaternion rot = rotation;
+				if (parentValue != null) parentValue.children.Remove(this);
+				parentValue = value;
+				if (value != null) value.children.Add(this);
+				position = pos; rotation = rot;
+			}
 		}
 		public Transform root { get { Transform t = this; while (t.parentValue != null) t = t.parentValue; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public Transform Find(string n) {
 			foreach (Transform c in children) if (c.name == n) return c;
 			return null;
 		}
-		public Transform FindChild(string n) { return Find(n); }
 
 		public Vector3 lossyScale {
 			get { Vector3 s = parentValue == null ? Vector3.one : parentValue.lossyScale; return Vector3.Scale(s, localScale); }
@@ -293,26 +242,12 @@ namespace UnityEngine {
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p) {
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public void Translate(Vector3 d) { position += rotation * d; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 e) { localRotation = localRotation * Quaternion.Euler(e); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void RotateAround(Vector3 point, Vector3 axis, float angle) {
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt(Transform target) { LookAt(target.position); }
-		public void LookAt(Vector3 target) { if (target != position) rotation = Quaternion.LookRotation(target - position); }
 		internal override Component Copy() { throw new InvalidOperationException("a Transform is not copied"); }
 	}
 }

@@ -12,8 +12,6 @@ namespace UnityEngine {
 		internal static bool inFixedStep;
 		static float frameDelta;
 		public static float time { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float fixedDeltaTime { get { return 0.02f; } }
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
@@ -21,12 +19,10 @@ namespace UnityEngine {
 
 		internal static void BeginFrame(float dt) {
 			frameCount++;
-			unscaledDeltaTime = dt;
-			realtimeSinceStartup += dt;
 			frameDelta = dt * scale;
 			time += frameDelta;
 		}
-		internal static void Reset() { scale = 1; time = 0; frameDelta = 0; unscaledDeltaTime = 0; realtimeSinceStartup = 0; frameCount = 0; inFixedStep = false; }
+		internal static void Reset() { scale = 1; time = 0; frameDelta = 0; frameCount = 0; inFixedStep = false; }
 	}
 
 	public static class Application {
@@ -36,15 +32,12 @@ namespace UnityEngine {
 
 		/// <summary>Loads the scene at the end of the frame.</summary>
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
-		public static bool isLoadingLevel { get { return Engine.pendingLevel != null; } }
 
 		/// <summary>The save folder: the setting GAME_DATA_PATH, else "data" under the working directory.</summary>
 		public static string persistentDataPath {
 			get {
 				string path = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-				if (string.IsNullOrEmpty(path)) path = Path.Combine(Directory.GetCurrentDirectory(), "data");
-				Directory.CreateDirectory(path);
-				return path;
+				return string.IsNullOrEmpty(path) ? Path.Combine(Directory.GetCurrentDirectory(), "data") : path;
 			}
 		}
 
@@ -56,12 +49,8 @@ namespace UnityEngine {
 		/// <summary>Writes a blank PNG placeholder to persistentDataPath a frame later.</summary>
 		public static void CaptureScreenshot(string fileName) {
 			string path = Path.Combine(persistentDataPath, fileName);
-			Action write = null;
-			int frame = Time.frameCount;
-			write = () => { if (Time.frameCount > frame) { File.WriteAllBytes(path, blankPng); Engine.frameHooks -= write; } };
-			Engine.frameHooks += write;
+			Engine.Later(1, () => { Directory.CreateDirectory(persistentDataPath); File.WriteAllBytes(path, blankPng); });
 		}
-		public static void Quit() { Engine.SendToAll("OnApplicationQuit", null); }
 	}
 
 	/// <summary>Key-value prefs kept in a plain-text file ("key=value" a line) in persistentDataPath.</summary>
@@ -81,24 +70,26 @@ namespace UnityEngine {
 			d[key] = value;
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, string> kv in d) lines.Add(kv.Key + "=" + kv.Value);
+			Directory.CreateDirectory(Application.persistentDataPath);
 			File.WriteAllLines(Path.Combine(Application.persistentDataPath, file), lines);
 		}
 		const string prefsFile = "PlayerPrefs.txt";
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) {
+		/// <summary>A file's number under the key; 0 when it was never set.</summary>
+		internal static int GetInt(string file, string key) {
 			string v; int i;
-			return Read(prefsFile).TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue;
+			return Read(file).TryGetValue(key, out v) && int.TryParse(v, out i) ? i : 0;
 		}
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) {
+		/// <summary>A file's text under the key; "" when it was never set.</summary>
+		internal static string GetString(string file, string key) {
 			string v;
-			return Read(prefsFile).TryGetValue(key, out v) ? v : defaultValue;
+			return Read(file).TryGetValue(key, out v) ? v : "";
 		}
+		public static int GetInt(string key) { return GetInt(prefsFile, key); }
+		public static string GetString(string key) { return GetString(prefsFile, key); }
 		public static bool HasKey(string key) { return Read(prefsFile).ContainsKey(key); }
 		public static void SetInt(string key, int value) { Write(prefsFile, key, value.ToString()); }
 		public static void SetString(string key, string value) { Write(prefsFile, key, value); }
-		public static void Save() { }
 	}
 
 	public static class Resources {
@@ -112,7 +103,6 @@ namespace UnityEngine {
 		/// <summary>Where the console lines go; the host prints them.</summary>
 		internal static Action<string> output = Console.WriteLine;
 		public static void Log(object message) { output("Debug: " + message); }
-		public static void LogWarning(object message) { output("Warning: " + message); }
 		public static void LogError(object message) { output("Error: " + message); }
 	}
 
