@@ -37,8 +37,8 @@ static class Cenas {
 		"notifBrasil: UISprite scale=0", "notifEuropa: UISprite scale=0", "notifMundo: UISprite scale=0",
 		"FraseTutorial: UILabel", "MaoTutorial0: UISprite scale=0", "BarraMaisResources", "Musica: AudioSource",
 		"MenuStatsSeloCor: UISprite CoresDivisions", "MenuDisivionSeloCor: UISprite CoresDivisions", "SeloOP: UISprite CoresDivisions",
-		"botaoSkill1: UISprite BoxCollider UIButton CompraSkill valorInicial=60", "botaoSkill2: UISprite BoxCollider UIButton CompraSkill valorInicial=70",
-		"botaoSkill3: UISprite BoxCollider UIButton CompraSkill valorInicial=80", "botaoSkill4: UISprite BoxCollider UIButton CompraSkill valorInicial=50",
+		"botaoSkill1: UISprite BoxCollider UIButton CompraSkill valorInicial=60 qualSkill=1", "botaoSkill2: UISprite BoxCollider UIButton CompraSkill valorInicial=70 qualSkill=2",
+		"botaoSkill3: UISprite BoxCollider UIButton CompraSkill valorInicial=80 qualSkill=3", "botaoSkill4: UISprite BoxCollider UIButton CompraSkill valorInicial=50 qualSkill=4",
 		"botaoValor1: UILabel text=60", "botaoValor2: UILabel text=70", "botaoValor3: UILabel text=80", "botaoValor4: UILabel text=50",
 	};
 
@@ -69,10 +69,12 @@ static class Cenas {
 	static readonly Dictionary<string, string> apelidos = new Dictionary<string, string> {
 		{ "cam", "Main Camera" }, { "sourceCamera", "Main Camera" }, { "objectToFollow", "Bola" }, { "bola", "Bola" },
 		{ "promptPerdeu", "promptLose" }, { "promptGanhou", "promptWin" }, { "NGUIgol", "NGUIgoal" },
+		{ "MenuBolasValor1", "Bola1Valor" }, { "MenuBolasValor2", "Bola2Valor" }, { "MenuBolasValor3", "Bola3Valor" },
+		{ "MenuBolasValor4", "Bola4Valor" }, { "MenuBolasValor5", "Bola5Valor" },
 	};
 
 	/// <summary>The teams with a shop tile (named after the team) and a cup tile (team + "TOUR"): the starting
-	/// save's nine and three to buy; a team the save names is added (Times).</summary>
+	/// save's nine, whose cup tiles are usable, and three to buy; a team the save names is added (Times).</summary>
 	static readonly string[] times = { "CARIOCA", "PAULISTA", "MINEIRO", "GAUCHO", "BAIANO", "PARANAENSE", "PERNAMBUCANO", "CEARENSE", "GOIANO", "ARGENTINA", "ALEMANHA", "ITALIA" };
 
 	static readonly Dictionary<string, UnityEngine.Object> recursos = new Dictionary<string, UnityEngine.Object>();
@@ -137,7 +139,8 @@ static class Cenas {
 			GameObject loja = Cria(t + ": UISprite BoxCollider");
 			Filho(loja, "TimeValor: UILabel");
 			Filho(loja, "Comprado: UISprite enabled=false");
-			Filho(Cria(t + "TOUR: UISprite BoxCollider EscolheTime"), "Cadeado: UISprite");
+			bool inicial = Array.IndexOf(times, t) is >= 0 and < 9; // usable, no padlock
+			Filho(Cria(t + "TOUR: UISprite BoxCollider EscolheTime" + (inicial ? " usar=1" : "")), "Cadeado: UISprite" + (inicial ? " enabled=false" : ""));
 		}
 		for (int b = 1; b <= 5; b++) {
 			Cria("CompradoBola" + b + ": UISprite enabled=false");

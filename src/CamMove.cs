@@ -5,8 +5,8 @@ using UnityEngine;
 /// behind the ball and aims: while ligado is 1 it follows the ball, and on the player's turn a
 /// horizontal drag turns it around the ball unless travaMovimento locks it. vira = 1 swings it
 /// behind the ball facing the goal that jogador attacks (player 1 Gol2 at +z, the computer Gol1
-/// at -z). With ligado 0 it stops and looks at cubo (the goal or the out); gol = 1 holds it still
-/// for the goal replay.
+/// at -z), and on the player's turn turns the kick button back on. With ligado 0 it stops and
+/// looks at cubo (the goal or the out); gol = 1 holds it still for the goal replay.
 /// </summary>
 public class CamMove : MonoBehaviour {
 	public Transform bola;
@@ -46,6 +46,10 @@ public class CamMove : MonoBehaviour {
 		if (vira == 1) {
 			anguloAlvo = AnguloDoGol();
 			vira = 0;
+			// The turn is back with the player: the kick button, off since the last kick, takes taps again.
+			if (jogador == 1) {
+				jogo.NGUIchute.collider.enabled = true;
+			}
 		}
 		// Only the player aims: the computer shoots wherever the swing left the camera.
 		if (travaMovimento == 0 && jogador == 1) {

@@ -6,11 +6,12 @@ public class ConectaFacebook : MonoBehaviour {
 	public GameObject moedaFace, premioFace;
 	public MenuInicial atualiza;
 	public string qualSecao;
+	private System.Action sessaoAberta; //Sai do evento junto com o botão
 	void Start () 
     {
 
 		// registra um evento quando o usuario esta logado
-		FacebookManager.sessionOpenedEvent += () =>
+		FacebookManager.sessionOpenedEvent += sessaoAberta = () =>
         {
 
 			// na primeira conexão libera o achievement (se estiver logado no Play Games)
@@ -120,6 +121,12 @@ public class ConectaFacebook : MonoBehaviour {
 
     }
 
+
+	// The event outlives the scene: a button that is gone stops answering it.
+	void OnDestroy()
+	{
+		FacebookManager.sessionOpenedEvent -= sessaoAberta;
+	}
 
 	public void Conecta()
     {

@@ -308,6 +308,7 @@ public class Jogo : MonoBehaviour {
 	/// </summary>
 	public void TerminaTutorial () {
 		qualTutorial = 2;
+		P31Prefs.setInt("tutorial", 2);
 		iTween.ScaleTo(NGUIchute.gameObject, iTween.Hash("scale", new Vector3(1.0f,1.0f,1.0f), "time", 0.5f, "easeType", "easeOutBack"));
 		iTween.ScaleTo(NGUIbarra.gameObject, iTween.Hash("scale", new Vector3(1.0f,1.0f,1.0f), "time", 0.5f, "easeType", "easeOutBack"));
 		iTween.ScaleTo(NGUItraco.gameObject, iTween.Hash("scale", new Vector3(1.0f,1.0f,1.0f), "time", 0.5f, "easeType", "easeOutBack"));

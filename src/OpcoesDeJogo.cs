@@ -94,7 +94,7 @@ public class OpcoesDeJogo : MonoBehaviour {
 
 	/// <summary>
 	/// A new player: every tag the scripts load, with 100 coins, 0 points, skills at 0, ball 1
-	/// owned and in use and the nine starting teams with the first in use.
+	/// owned and in use and the nine starting teams with the first in use; sound on.
 	/// </summary>
 	void SaveInicial () {
 		string[] times = { "CARIOCA", "PAULISTA", "MINEIRO", "GAUCHO", "BAIANO", "PARANAENSE", "PERNAMBUCANO", "CEARENSE", "GOIANO" };
@@ -115,5 +115,7 @@ public class OpcoesDeJogo : MonoBehaviour {
 		ES2.Save<int>(1, "minisoccer.txt?tag=timeEmUso");
 		// The division the player starts in, so a later promotion shows in MenuOnlineDivision.
 		P31Prefs.setInt("DivisaoAtual", 10);
+		// Sound on, as the game starts playing it.
+		PlayerPrefs.SetInt("Som", 1);
 	}
 }

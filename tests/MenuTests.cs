@@ -141,11 +141,15 @@ public class MenuTests : IDisposable {
 		Assert.Empty(Engine.errors);
 	}
 
+	/// <summary>A new player starts with sound on; a player who turned it off sees it off.</summary>
 	[Theory]
-	[InlineData(1, "SoundsOn")]
-	[InlineData(0, "SoundsOff")]
-	public void Job3_ConfigMostraSomLigadoSoComSom1(int som, string chave) {
-		Prefs("PlayerPrefs.txt", "Som=" + som);
+	[InlineData(null, "SoundsOn")]
+	[InlineData("0", "SoundsOff")]
+	public void Job3_ConfigMostraSomLigadoSoComSom1(string som, string chave) {
+		if (som != null) {
+			Save();
+			Prefs("PlayerPrefs.txt", "Som=" + som);
+		}
 		Menu();
 		Troca("MenuConfig");
 		Assert.Equal(Localization.Get(chave), Texto("MenuConfigTexto2"));
@@ -197,20 +201,36 @@ public class MenuTests : IDisposable {
 		Assert.True(Obj("ALEMANHATOUR/Cadeado").GetComponent<UISprite>().enabled);
 		Assert.Equal(Vector3.one, Escala("MenuCopaBRABack"));
 		Assert.Equal(Vector3.zero, Escala("Tutorial"));
+
+		// A padlocked tile does nothing; a usable one starts the cup with its team and opens Copa.
+		Assert.DoesNotContain("scene", Host.Run("tap ALEMANHATOUR OnClick") + Host.Run("tick 0.1"));
+		Assert.False(P31Prefs.hasKey("CopaAtual"));
+		Assert.Contains("scene Copa loaded", Host.Run("tap ARGENTINATOUR OnClick") + Host.Run("tick 0.1"));
+		Assert.Equal(10, ES2.Load<int>("minisoccer.txt?tag=timeEmUso"));
+		Assert.Equal("ARGENTINA", OpcoesDeJogo.Instance.TIMEP1);
+		Assert.Equal("BRASIL", P31Prefs.getString("CopaAtual"));
+		Assert.Equal(1, P31Prefs.getInt("Round"));
+		Assert.Equal(1, P31Prefs.getInt("tutorial"));
+		Assert.Empty(Engine.errors);
 	}
 
-	/// <summary>With only the nine starting teams nothing is unlocked; the first run shows the cup tutorial
-	/// prompt and no back button.</summary>
+	/// <summary>The first run shows the cup tutorial prompt and no back button; choosing a starting team
+	/// ends the menu tutorial (stage 1).</summary>
 	[Fact]
-	public void CopaPrimeiraVezMostraPromptTutorialENaoLiberaNada() {
+	public void CopaPrimeiraVezMostraPromptTutorialEOTimeEscolhidoEncerraOTutorialDoMenu() {
 		Menu("tick 1");
 		Troca("MenuCopaBrasil");
 		Host.Run("tick 0.2"); // the prompt comes after the rows (0.6 s) and grows in 0.5 s
 		Assert.Equal(Localization.Get("Tutorial2"), Texto("FraseTutorial"));
 		Assert.Equal(Vector3.one, Escala("Tutorial"));
 		Assert.Equal(Vector3.zero, Escala("MenuCopaBRABack"));
-		Assert.Equal(0, Obj("CARIOCATOUR").GetComponent<EscolheTime>().usar);
-		Assert.True(Obj("CARIOCATOUR/Cadeado").GetComponent<UISprite>().enabled);
+		Assert.Equal(0, P31Prefs.getInt("tutorial"));
+		Host.Run("tap PAULISTATOUR OnClick");
+		Host.Run("tick 0.1");
+		Assert.Equal(1, P31Prefs.getInt("tutorial"));
+		Assert.Equal(2, ES2.Load<int>("minisoccer.txt?tag=timeEmUso"));
+		Assert.Equal("Copa", Application.loadedLevelName);
+		Assert.Empty(Engine.errors);
 	}
 
 	/// <summary>EUROPA in progress: leaving the cups with it chosen hides the resources bar, and its panel
@@ -257,14 +277,15 @@ public class MenuTests : IDisposable {
 		Assert.Equal(Vector3.zero, Escala("Bola1Valor"));
 		Assert.Equal(Vector3.zero, Escala("Bola3Valor"));
 		Assert.Equal(Vector3.one, Escala("Bola2Valor"));
-		Assert.Equal(Vector3.one, Escala("MenuBolasValor1"));
+		Assert.Equal(Vector3.zero, Obj("MenuBolas").GetComponent<MenuBolas>().MenuBolasValor1.transform.localScale); // tweened in, then stopped
 	}
 
 	/// <summary>Level 2 of skill 1: two pips, next price 60 x 2.2 x 2.2 floored at each step (132, 290);
-	/// level 0 keeps the base price; level 5 hides the buy button.</summary>
+	/// level 0 keeps the base price; level 5 hides the buy button. A tap buys the next level when the
+	/// coins reach the price, else nothing.</summary>
 	[Fact]
 	public void Job8_SkillsPipsPrecoDoProximoNivelEBotaoNoNivel5() {
-		Save("skill1=2", "skill4=5");
+		Save("moedas=500", "skill1=2", "skill4=5");
 		Menu();
 		Troca("MenuSkills");
 		Assert.Equal(amarelo, Obj("S1B2").GetComponent<UISprite>().color);
@@ -276,6 +297,21 @@ public class MenuTests : IDisposable {
 		Assert.Equal("70", Texto("botaoValor2"));
 		Assert.Equal(Vector3.one, Escala("MenuSkillCompra1"));
 		Assert.Equal(Vector3.zero, Escala("MenuSkillCompra4"));
+
+		// The first tap buys level 3 for 290; the second, 210 coins for a price of 638, buys nothing.
+		for (int toque = 1; toque <= 2; toque++) {
+			Host.Run("tap botaoSkill1 OnClick");
+			Host.Run("tick 1");
+			Assert.Equal(210, ES2.Load<int>("minisoccer.txt?tag=moedas"));
+			Assert.Equal(3, ES2.Load<int>("minisoccer.txt?tag=skill1"));
+			Assert.Equal(210, OpcoesDeJogo.Instance.moedas);
+			Assert.Equal(3, OpcoesDeJogo.Instance.skill1);
+			Assert.Equal("210", Texto("AtualizaMoedas"));
+			Assert.Equal(amarelo, Obj("S1B3").GetComponent<UISprite>().color);
+			Assert.Equal(Color.white, Obj("S1B4").GetComponent<UISprite>().color);
+			Assert.Equal(638, Obj("botaoSkill1").GetComponent<CompraSkill>().valorInicial);
+			Assert.Equal("638", Texto("botaoValor1"));
+		}
 	}
 
 	/// <summary>A tag never saved: a new player gets the starting save written; a player with a save keeps it.</summary>

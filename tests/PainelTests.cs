@@ -101,12 +101,16 @@ public class PainelTests : IDisposable {
 		saida.Append(Host.Start("Menu"));
 		Assert.Contains("Facebook: init", saida.ToString());
 		Assert.Equal(Vector3.zero, Escala("CompartilhaFacebook")); // no session: no share button
+		Roda("load Copa"); // the usual path: to a match and back; only this Menu's buttons answer
+		Roda("load Menu");
 		Roda("tick 1");
 		Roda("tap MenuInicialConectaFacebook Conecta");
-		Roda("tick 0.2");
+		Roda("tick 0.5");
 		Assert.Equal("170", Label("AtualizaMoedas"));
 		Assert.Equal(170, Salvo("moedas"));
 		Assert.Equal(1, P31Prefs.getInt("pinn01"));
+		Assert.Equal("1", Label("MenuInicialTextoNotif"));
+		Assert.Equal(Vector3.one, Escala("MenuInicialNotificacoes"));
 		Assert.Equal("u1", PlayerPrefs.GetString("IdFace"));
 		Assert.Equal(Vector3.zero, Escala("MenuInicialConectaFacebook"));
 		Assert.False(GameObject.Find("ConectaFacebookConfig").GetComponent<UIButton>().isEnabled);

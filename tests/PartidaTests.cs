@@ -35,13 +35,19 @@ public class PartidaTests : IDisposable {
 		Roda("tap Bola Chute");
 		Roda("tick 0.2");
 		Assert.True(jogo.rigidbody.velocity.z > 1f, "the shot runs toward Gol2");
+		Assert.False(Colisor("NGUIchute")); // one kick per tap
 		Roda("enter Bola Gol2");
 		Roda("tick 4");
 		Assert.Equal("1  0", Label("NGUIplacar"));
 		Assert.Equal(new Vector3(0, 0.38f, 0), jogo.transform.position); // back on the centre spot
 
-		// The computer's turn: the clock runs out during its shot and the match ends when the ball stops.
+		// The computer's turn, then the player's again: the kick button takes taps. The clock runs out
+		// during the player's shot and the match ends when the ball stops.
+		Roda("tick 8");
+		Assert.Equal(1, jogo.jogador);
+		Assert.True(Colisor("NGUIchute"));
 		Roda("set Bola t 0.3");
+		Roda("tap Bola Chute");
 		Roda("tick 12");
 		Assert.Equal("00:00", Label("NGUItempoJogo"));
 		Assert.Equal(Vector3.one, Escala("promptWin"));
@@ -316,6 +322,17 @@ public class PartidaTests : IDisposable {
 		Roda("tick 1");
 		Assert.Equal(Vector3.one, Escala("NGUIchute"));
 		Assert.Equal(Vector3.one, Escala("NGUItraco"));
+		Assert.Equal(2, P31Prefs.getInt("tutorial")); // the match tutorial is over
+
+		// After the computer's turn the controls come back; back in the menu, every button is usable.
+		Roda("tap Bola Chute");
+		Roda("tick 15");
+		Assert.Equal(1, jogo.jogador);
+		Assert.Equal(Vector3.one, Escala("NGUIchute"));
+		Roda("load Menu");
+		Roda("tick 1.5");
+		foreach (string b in new[] { "MenuInicialBotao1", "MenuInicialBotao2", "MenuInicialBotao4", "MenuInicialBotaoConfig", "MenuInicialBotaoStats" })
+			Assert.True(Colisor(b), b);
 	}
 
 	// ---- the player's side
@@ -347,5 +364,6 @@ public class PartidaTests : IDisposable {
 	static string Sprite(string nome) { return GameObject.Find(nome).GetComponent<UISprite>().spriteName; }
 	static float Fill(string nome) { return GameObject.Find(nome).GetComponent<UISprite>().fillAmount; }
 	static Vector3 Escala(string nome) { return GameObject.Find(nome).transform.localScale; }
+	static bool Colisor(string nome) { return GameObject.Find(nome).GetComponent<Collider>().enabled; }
 	static int Salvo(string tag) { return ES2.Load<int>("minisoccer.txt?tag=" + tag); }
 }
