@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Opens and closes the menu prompts: qualPrompt names the prompt object. The lens darkens the
 /// menu behind a prompt; a tutorial prompt leaves it out, so the one button the tutorial points
-/// at stays in view.
+/// at stays in view. A name opens its prompt once: with none named nothing opens, and closing
+/// with none named closes the prompt that opened last.
 /// </summary>
 public class AnimaPrompts : MonoBehaviour {
 	private static AnimaPrompts instancia;
@@ -21,6 +22,7 @@ public class AnimaPrompts : MonoBehaviour {
 	public GameObject lente; //Fundo escuro atrás do prompt
 	public string qualPrompt; //Nome do prompt a abrir ou fechar
 	public bool tutorial; //O prompt é do tutorial
+	private GameObject aberto; //O último prompt aberto
 
 	void Awake () {
 		instancia = this;
@@ -28,6 +30,11 @@ public class AnimaPrompts : MonoBehaviour {
 
 	public void PoePrompt () {
 		GameObject prompt = GameObject.Find(qualPrompt);
+		if (prompt == null) {
+			return;
+		}
+		qualPrompt = null;
+		aberto = prompt;
 		if (!tutorial) {
 			iTween.ScaleTo(lente, iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.2f));
 		}
@@ -36,9 +43,11 @@ public class AnimaPrompts : MonoBehaviour {
 	}
 
 	public void TiraPrompt () {
-		GameObject prompt = GameObject.Find(qualPrompt);
+		GameObject prompt = qualPrompt == null ? aberto : GameObject.Find(qualPrompt);
 		iTween.ScaleTo(lente, iTween.Hash("scale", Vector3.zero, "time", 0.2f));
-		iTween.ScaleTo(prompt, iTween.Hash("scale", Vector3.zero, "time", 0.3f, "easeType", "easeInBack"));
+		if (prompt != null) {
+			iTween.ScaleTo(prompt, iTween.Hash("scale", Vector3.zero, "time", 0.3f, "easeType", "easeInBack"));
+		}
 		tutorial = false;
 	}
 }

@@ -198,6 +198,7 @@ public class ProcuraOD : MonoBehaviour {
 	public void onRoomConnectedEvent( Prime31.GPGRoom room, Prime31.GPGRoomUpdateStatus status){
 		
 		perderPontos = 1;			
+		CancelInvoke ("Cronometro"); // The search ends: its timeout must not cancel the kickoff.
 		
         iTween.ScaleTo(promptBusca, iTween.Hash("scale", new Vector3(0, 0, 1), "time", 0.5, "easeType", "easeInBack"));
 		
@@ -600,6 +601,8 @@ public class ProcuraOD : MonoBehaviour {
 			
 			Loading.Instance.FechaLoading();
 			
+			// The room is left too, so the other phone sees this one leave (as JogoVS does).
+			Prime31.GPGMultiplayer.leaveRoom();
 			
 			ControlaMenus.Instance.menuNovo = "PromptMenu";
 			ControlaMenus.Instance.TrocaMenus();

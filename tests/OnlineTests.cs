@@ -34,9 +34,11 @@ public class OnlineTests : IDisposable {
 		Directory.Delete(pasta, true);
 	}
 
+	/// <summary>The other phone joins in the search's last seconds: the search ends there, and the
+	/// kickoff countdown runs past the 60 s mark to the field.</summary>
 	[Fact]
 	public void Job14_BuscaPagaApostaTrocaPerfisEContagemCarregaOCampoDoServer() {
-		UnitySerializer perfil = Busca();
+		UnitySerializer perfil = Busca(56.5f);
 		int sorteio = perfil.DeserializeInt();
 		Assert.Equal(0, perfil.DeserializeInt()); // points
 		Assert.Equal("CARIOCA", perfil.DeserializeString());
@@ -84,8 +86,10 @@ public class OnlineTests : IDisposable {
 		Ate(() => outro.Com("Vira").Count == 1, 8, "the turn passing");
 		Assert.Equal(2, jogo.jogador);
 
-		// The other phone's turn: its kick, ball, camera and clock (run out) come by message, then the turn back.
+		// The other phone's turn: its kick, ball, camera and clock come by message; the clock runs out, then the turn back.
 		outro.Envia("AdicionaFogo", "100");
+		outro.Envia("Jogo", Quaternion.identity, new Vector3(1, 2.5f, -10), 42.5f, 0.3f, new Vector3(1, 0.38f, -4), Quaternion.identity);
+		Ate(() => Label("NGUItempoJogo") == "00:42", 2, "the other's clock while its ball flies");
 		outro.Envia("Jogo", Quaternion.identity, new Vector3(2, 2.5f, -12), 0f, 0.5f, new Vector3(2, 0.38f, -6), Quaternion.identity);
 		Ate(() => jogo.transform.position == new Vector3(2, 0.38f, -6), 2, "the other's ball");
 		Assert.Equal(new Vector3(2, 2.5f, -12), jogo.cam.position);
@@ -165,13 +169,17 @@ public class OnlineTests : IDisposable {
 		int sorteio = Busca().DeserializeInt();
 		outro.Envia(sorteio - 1, 0, "PAULISTA", 0, 0, 0, 0, "Beto", "-", "Dia");
 		Roda("tick 1");
-		if (esteSai) Roda("pause");
-		else {
+		Roda("tap AnimaPrompts TiraPrompt"); // the first run's tutorial prompt, closed
+		if (esteSai) {
+			Roda("pause");
+			Ate(() => outro.saiu, 2, "this phone leaving the room"); // the other sees it leave
+		} else {
 			outro.Dispose();
-			Ate(() => AnimaPrompts.Instance.qualPrompt == "OponenteDesconectou", 2, "the prompt");
+			Ate(() => Escala("OponenteDesconectou") == Vector3.one, 2, "the prompt");
 		}
 		Roda("tick 6");
 		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Equal(Vector3.zero, Escala("Tutorial")); // no prompt named: none opens again
 		Assert.Equal(esteSai ? 1 : 0, P31Prefs.getInt("partidasPerdidasMP"));
 		Assert.Equal(80, Salvo("moedas"));
 		Assert.Empty(Engine.errors);
@@ -222,12 +230,14 @@ public class OnlineTests : IDisposable {
 	}
 
 	/// <summary>The player taps the online search; the other phone, already waiting in the room, takes the
-	/// connection and the profile this phone sends on joining (returned to read).</summary>
-	UnitySerializer Busca() {
+	/// connection (after espera seconds of searching) and the profile this phone sends on joining
+	/// (returned to read).</summary>
+	UnitySerializer Busca(float espera = 0) {
 		outro = new OutroTelefone();
 		Environment.SetEnvironmentVariable("GPG_ROOM_PORT", outro.porta.ToString());
 		saida.Append(Host.Start("Menu"));
 		Roda("tap ProcuraOD IniciaBuscaIOS");
+		if (espera > 0) Roda("tick " + espera.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		outro.Aceita();
 		Ate(() => outro.Com("").Count == 1, 2, "profile");
 		return new UnitySerializer(outro.Com("")[0]);
@@ -255,6 +265,7 @@ public class OnlineTests : IDisposable {
 
 	static string OutroCampo(string campo) { return campo == "Noite" ? "Chuva" : "Noite"; }
 	static string Label(string nome) { return GameObject.Find(nome).GetComponent<UILabel>().text; }
+	static Vector3 Escala(string nome) { return GameObject.Find(nome).transform.localScale; }
 	static Color Barra(string nome) { return GameObject.Find(nome).GetComponent<UISprite>().color; }
 	static int Salvo(string tag) { return ES2.Load<int>("minisoccer.txt?tag=" + tag); }
 
@@ -289,6 +300,7 @@ public class OnlineTests : IDisposable {
 		TcpClient conexao;
 		NetworkStream rede;
 		public readonly int porta;
+		public volatile bool saiu; // this host left the room
 
 		public OutroTelefone() {
 			escuta.Start();
@@ -304,7 +316,7 @@ public class OnlineTests : IDisposable {
 			Escreve(Encoding.UTF8.GetBytes("p2\nBeto"));
 			Le(); // this host's hello
 			rede.ReadTimeout = Timeout.Infinite;
-			new Thread(() => { try { while (true) chegando.Enqueue(Le()); } catch (Exception) { } }) { IsBackground = true }.Start();
+			new Thread(() => { try { while (true) chegando.Enqueue(Le()); } catch (Exception) { saiu = true; } }) { IsBackground = true }.Start();
 		}
 
 		byte[] Le() {

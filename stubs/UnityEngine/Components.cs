@@ -9,13 +9,16 @@ namespace UnityEngine {
 	public enum ForceMode { Impulse }
 
 	/// <summary>A body moved each fixed step: impulses change its velocity, gravity pulls it down
-	/// (never below the height it rests at) and friction slows it until it sleeps.</summary>
+	/// (never below the height it rests at) and friction slows it until it sleeps. Moving it through
+	/// its transform wakes it until a step finds it where the last one left it.</summary>
 	public class Rigidbody : Component {
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool useGravity = true;
 		public float drag = 0.5f;
 		internal float? restHeight;
+		Vector3? left; // where the last step left it
+		bool moved; // moved through its transform since then: awake
 
 		/// <summary>An impulse on a body of unit mass: it changes the velocity at once.</summary>
 		public void AddForce(Vector3 force, ForceMode mode) { velocity += force; }
@@ -23,17 +26,19 @@ namespace UnityEngine {
 		public void AddTorque(Vector3 torque) { angularVelocity += torque * Time.fixedDeltaTime; }
 		public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z)); }
 
-		/// <summary>Nearly still: under the engine's sleep threshold.</summary>
-		public bool IsSleeping() { return velocity.sqrMagnitude < 0.01f && angularVelocity.sqrMagnitude < 0.01f; }
+		/// <summary>Nearly still (under the engine's sleep threshold), and not moved through its transform before the last step.</summary>
+		public bool IsSleeping() { return !moved && velocity.sqrMagnitude < 0.01f && angularVelocity.sqrMagnitude < 0.01f; }
 
 		internal void Step(float dt) {
 			if (restHeight == null) restHeight = transform.position.y;
 			Vector3 p = transform.position;
+			moved = left != null && p != left.Value;
 			if (useGravity) velocity += new Vector3(0, -9.81f, 0) * dt;
 			p += velocity * dt;
 			bool grounded = p.y <= restHeight.Value;
 			if (grounded) { p.y = restHeight.Value; if (velocity.y < 0) velocity.y = 0; }
 			transform.position = p;
+			left = p;
 			float slow = grounded ? 1.5f + drag : drag;
 			velocity *= Mathf.Max(0, 1 - slow * dt);
 			angularVelocity *= Mathf.Max(0, 1 - 1.5f * dt);
