@@ -578,9 +578,9 @@ public class Jogo : MonoBehaviour {
 					travado = 1;
 					StartCoroutine(foraFunc());
 				}
-				// Touching the crowd only counts when play is unlocked, so a ball already stopped
-				// for a goal or a restart is ignored.
-				if(theCollision.tag == "Torcida" && travado == 0) {
+				// Touching the crowd only counts while play runs, so a ball already stopped for a
+				// goal or a restart (by Fora above too) is ignored.
+				if(theCollision.tag == "Torcida" && iniciado == 1) {
 					saiuX = transform.position.x;
 					saiuZ = transform.position.z;
 					if(saiuX > 0){
@@ -1042,11 +1042,14 @@ public class Jogo : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Quitting while behind counts as a loss and clears the current cup.
+	/// Quitting while behind counts as a loss (unless the lose screen already counted it) and
+	/// clears the current cup.
 	/// </summary>
 	void OnApplicationQuit(){
 		if(golsP1 < golsP2){
-			P31Prefs.setInt("partidasPerdidas", P31Prefs.getInt("partidasPerdidas")+1);
+			if(acabou != 1){
+				P31Prefs.setInt("partidasPerdidas", P31Prefs.getInt("partidasPerdidas")+1);
+			}
 			P31Prefs.setString("CopaAtual", "NENHUMA");
 		}
 	}

@@ -946,9 +946,9 @@ public class JogoVS : MonoBehaviour
                     StartCoroutine(foraFunc());
                 }
             
-                // Crowd contact only counts as out while travado is 0, which is set when the ball
-                // is put back in play after a goal or out.
-                if(theCollision.tag == "Torcida" && travado == 0)
+                // Crowd contact only counts as out while play runs, so a ball already stopped for
+                // a goal or out (by Fora above too) is ignored.
+                if(theCollision.tag == "Torcida" && iniciado == 1)
                 {
                     saiuX = transform.position.x;
                     saiuZ = transform.position.z;
@@ -1172,6 +1172,7 @@ public class JogoVS : MonoBehaviour
             iTween.ScaleTo(NGUIgoal.gameObject, iTween.Hash("scale", new Vector3(0.0F, 0.0F, 0.0F), "time", 0.5f, "easeType", "easeInBack"));
             trail.enabled = false;
             Destroy(fogoCopia);
+            resetaFogo();
             particulas1.emit = false;
             camScriptVS.ligado = 1;
         }
@@ -1206,6 +1207,7 @@ public class JogoVS : MonoBehaviour
         iTween.ScaleTo(NGUIfora.gameObject, iTween.Hash("scale", new Vector3(0.0F, 0.0F, 0.0F), "time", 0.5f, "easeType", "easeInBack"));
         trail.enabled = false;
         Destroy(fogoCopia);
+        resetaFogo();
         camScriptVS.ligado = 1;
     }
     

@@ -464,6 +464,7 @@ public class JogoVSBK : MonoBehaviour {
 					{
 						controle = 0;
 						controleBola = 0;
+						travado = 0; // The kick has settled: input unlocks, as in Jogo.
 						
 						
 						// Full time is checked only when a kick has settled. A tie switches to
@@ -677,9 +678,9 @@ public class JogoVSBK : MonoBehaviour {
 					
 				}
 				
-				// The stand is handled as out of play only while input is not locked. This keeps
-				// it from firing again after Fora has already handled the ball.
-				if(theCollision.tag == "Torcida" && travado == 0)
+				// The stand is handled as out of play only while play runs. This keeps it from
+				// firing again after Fora has already handled the ball.
+				if(theCollision.tag == "Torcida" && iniciado == 1)
 				{
 					saiuX = transform.position.x;
 					saiuZ = transform.position.z;
@@ -838,8 +839,8 @@ public class JogoVSBK : MonoBehaviour {
 		iTween.ShakePosition(cam.gameObject, iTween.Hash("x", 5f, "y", 5f, "time", 0.5f));
 
 		iTween.ScaleTo(NGUIgoal.gameObject, iTween.Hash("scale",new Vector3(1,1,1), "time", 1, "easeType", "easeOutBack"));
-		// golFunc has already been started from OnTriggerEnter, so at this point a second reset
-		// coroutine runs a little later.
+		// golFunc has already been started from OnTriggerEnter; play is stopped by now, so this
+		// second one does nothing.
 		StartCoroutine(golFunc());
 		particulas1.Emit();
 
@@ -857,9 +858,13 @@ public class JogoVSBK : MonoBehaviour {
 	/// <summary>
 	/// After 3 s the ball goes back to the centre spot. Velocities are cleared both before and
 	/// after the move, so no momentum is carried to the new position. Play and input then unlock.
+	/// It does nothing if play was already stopped when it started.
 	/// </summary>
 	IEnumerator golFunc()
 	{
+		if(iniciado != 1)
+			yield break;
+		
 		if(audioTrave.isPlaying)
 			audioTrave.Stop();
 		
@@ -878,6 +883,7 @@ public class JogoVSBK : MonoBehaviour {
 		
 
 		Destroy(fogoCopia);
+		resetaFogo();
 		
 		particulas1.emit = false;
 		
@@ -911,6 +917,7 @@ public class JogoVSBK : MonoBehaviour {
 		trail.enabled = false;
 		
 		Destroy(fogoCopia);
+		resetaFogo();
 		
 		camScriptVS.ligado = 1;
 		

@@ -30,7 +30,7 @@ public class ProcuraOD : MonoBehaviour {
 	private int pontos;
 	private int moedas;
 	/// <summary>
-	/// Guards the win and loss paths so only one of them ever records a result.
+	/// Guards the win and loss paths so only one of them records a result for each search.
 	/// </summary>
 	private int jaPerdeu = 0;
 	private int desconectou = 0;
@@ -59,6 +59,7 @@ public class ProcuraOD : MonoBehaviour {
 	public void IniciaBuscaIOS() {
 		
 		perderPontos = 0;
+		jaPerdeu = 0;
 		
 		OpcoesDeJogo.Instance.CHALLENGE = false;
 			
@@ -269,13 +270,14 @@ public class ProcuraOD : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Stops the kickoff countdown and tells the player the opponent left.
+	/// Ends the search, stopping the kickoff countdown, and tells the player the opponent left.
 	/// </summary>
 	void onDisconnectedFromRoomEvent(){
 		
 		StopCoroutine("IniciaJogo");
 		CancelInvoke ("CronometroInicio");
 		tempoInicio = 5;
+		Desabilita(); // The search is over: nothing left to lose, and no room events for a new one.
 		
 		AnimaPrompts.Instance.qualPrompt = "OponenteDesconectou";
 		AnimaPrompts.Instance.PoePrompt();
@@ -601,8 +603,9 @@ public class ProcuraOD : MonoBehaviour {
 			
 			Loading.Instance.FechaLoading();
 			
-			// The room is left too, so the other phone sees this one leave (as JogoVS does).
-			Prime31.GPGMultiplayer.leaveRoom();
+			// The room is left too, so the other phone sees this one leave (as JogoVS does), and
+			// its events are dropped, so a new search handles each of them once.
+			Desabilita();
 			
 			ControlaMenus.Instance.menuNovo = "PromptMenu";
 			ControlaMenus.Instance.TrocaMenus();

@@ -95,11 +95,16 @@ public class OnlineTests : IDisposable {
 		Assert.Equal(new Vector3(2, 2.5f, -12), jogo.cam.position);
 		Assert.Equal(0.5f, jogo.barraTempoChuteOP.fillAmount);
 		Assert.Equal(0f, jogo.t);
+		Roda("enter Bola Fora"); // the other's ball goes out: this phone puts it back too
+		Roda("tick 2.1");
 		outro.Envia("Vira");
 		Ate(() => jogo.jogador == 1, 2, "the turn back");
 
-		// Time is up: this phone's next kick ends the match when the ball stops, on both phones.
+		// Time is up: this phone's next kick, at full power with its fire, ends the match when the ball
+		// stops, on both phones.
+		jogo.forca = 150;
 		Roda("tap Bola Chute");
+		Ate(() => outro.Com("AdicionaFogo").Count == 2, 1, "the full-power kick");
 		Ate(() => jogo.promptWin.transform.localScale == Vector3.one, 10, "the win screen");
 		Assert.NotEmpty(outro.Com("Acabou"));
 		Assert.Equal("1 X 0", jogo.NGUIPlacarWin.text);
@@ -160,8 +165,9 @@ public class OnlineTests : IDisposable {
 		Assert.Equal(1, P31Prefs.getInt("partidasGanhasMP"));
 	}
 
-	/// <summary>Either phone leaving during the countdown stops it: the other's leaving shows the prompt,
-	/// this phone's leaving the app after paying counts a lost match. The stake is not given back.</summary>
+	/// <summary>Either phone leaving during the countdown stops it: the other's leaving shows the prompt
+	/// (leaving the app then counts nothing), this phone's leaving the app after paying counts a lost
+	/// match. The stake is not given back. A new search from the same menu pays and counts once more.</summary>
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
@@ -176,12 +182,19 @@ public class OnlineTests : IDisposable {
 		} else {
 			outro.Dispose();
 			Ate(() => Escala("OponenteDesconectou") == Vector3.one, 2, "the prompt");
+			Roda("pause");
 		}
 		Roda("tick 6");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.Equal(Vector3.zero, Escala("Tutorial")); // no prompt named: none opens again
 		Assert.Equal(esteSai ? 1 : 0, P31Prefs.getInt("partidasPerdidasMP"));
 		Assert.Equal(80, Salvo("moedas"));
+
+		Roda("resume");
+		Busca();
+		Roda("pause");
+		Assert.Equal(esteSai ? 2 : 1, P31Prefs.getInt("partidasPerdidasMP"));
+		Assert.Equal(60, Salvo("moedas"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -231,11 +244,13 @@ public class OnlineTests : IDisposable {
 
 	/// <summary>The player taps the online search; the other phone, already waiting in the room, takes the
 	/// connection (after espera seconds of searching) and the profile this phone sends on joining
-	/// (returned to read).</summary>
+	/// (returned to read). A second search goes from the same menu, with a new other phone.</summary>
 	UnitySerializer Busca(float espera = 0) {
+		bool primeira = outro == null;
+		if (!primeira) outro.Dispose();
 		outro = new OutroTelefone();
 		Environment.SetEnvironmentVariable("GPG_ROOM_PORT", outro.porta.ToString());
-		saida.Append(Host.Start("Menu"));
+		if (primeira) saida.Append(Host.Start("Menu"));
 		Roda("tap ProcuraOD IniciaBuscaIOS");
 		if (espera > 0) Roda("tick " + espera.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		outro.Aceita();
