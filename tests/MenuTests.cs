@@ -55,7 +55,7 @@ public class MenuTests : IDisposable {
 	static readonly Color amarelo = new Color(1, 1, 0, 1);
 
 	[Fact]
-	public void Job1_MenuInicialPrimeiraVezMostraMoedasETutorialSoComBotao2() {
+	public void MenuInicialPrimeiraVezMostraMoedasETutorialSoComBotao2() {
 		Menu("tick 1.5");
 		Assert.Equal("100", Texto("AtualizaMoedas"));
 		Assert.True(OpcoesDeJogo.Instance.CPU);
@@ -115,7 +115,7 @@ public class MenuTests : IDisposable {
 
 	/// <summary>Every panel in turn (and the prompt panel): the shown one shrinks out, the named one grows in.</summary>
 	[Fact]
-	public void Job2_TrocaMenusTiraOPainelMostradoEPoeONovo() {
+	public void TrocaMenusTiraOPainelMostradoEPoeONovo() {
 		Prefs("P31Prefs.txt", "tutorial=3");
 		string[][] paineis = {
 			new[] { "MenuConfig", "MenuConfigBarra" }, new[] { "MenuCopas", "MenuCopasBarra" },
@@ -145,7 +145,7 @@ public class MenuTests : IDisposable {
 	[Theory]
 	[InlineData(null, "SoundsOn")]
 	[InlineData("0", "SoundsOff")]
-	public void Job3_ConfigMostraSomLigadoSoComSom1(string som, string chave) {
+	public void ConfigMostraSomLigadoSoComSom1(string som, string chave) {
 		if (som != null) {
 			Save();
 			Prefs("PlayerPrefs.txt", "Som=" + som);
@@ -157,7 +157,7 @@ public class MenuTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job4_CopasMostraBadgeDaCopaEmAndamentoComARodada() {
+	public void CopasMostraBadgeDaCopaEmAndamentoComARodada() {
 		Prefs("P31Prefs.txt", "tutorial=1", "CopaAtual=EUROPA", "Round=4");
 		Save();
 		Menu();
@@ -189,7 +189,7 @@ public class MenuTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job5_CopaBrasilLiberaOsTimesCompradosAlemDosNove() {
+	public void CopaBrasilLiberaOsTimesCompradosAlemDosNove() {
 		Prefs("P31Prefs.txt", "tutorial=1");
 		Save("contagemTimes=10", "time10=ARGENTINA");
 		Menu();
@@ -255,7 +255,7 @@ public class MenuTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job6_LojaMundoTimeCompradoSemToqueSemPrecoComprado() {
+	public void LojaMundoTimeCompradoSemToqueSemPrecoComprado() {
 		Save("contagemTimes=10", "time10=ARGENTINA");
 		Menu();
 		Troca("MenuCompraMundo");
@@ -268,7 +268,7 @@ public class MenuTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job7_LojaBolasEscondePrecoDasCompradasEMarcaSoAEmUso() {
+	public void LojaBolasEscondePrecoDasCompradasEMarcaSoAEmUso() {
 		Save("contagemBolas=2", "bola1=1", "bola2=3", "bolaEmUso=3");
 		Menu();
 		Troca("MenuBolas");
@@ -284,7 +284,7 @@ public class MenuTests : IDisposable {
 	/// level 0 keeps the base price; level 5 hides the buy button. A tap buys the next level when the
 	/// coins reach the price, else nothing.</summary>
 	[Fact]
-	public void Job8_SkillsPipsPrecoDoProximoNivelEBotaoNoNivel5() {
+	public void SkillsPipsPrecoDoProximoNivelEBotaoNoNivel5() {
 		Save("moedas=500", "skill1=2", "skill4=5");
 		Menu();
 		Troca("MenuSkills");

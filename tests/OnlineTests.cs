@@ -37,7 +37,7 @@ public class OnlineTests : IDisposable {
 	/// <summary>The other phone joins in the search's last seconds: the search ends there, and the
 	/// kickoff countdown runs past the 60 s mark to the field.</summary>
 	[Fact]
-	public void Job14_BuscaPagaApostaTrocaPerfisEContagemCarregaOCampoDoServer() {
+	public void BuscaPagaApostaTrocaPerfisEContagemCarregaOCampoDoServer() {
 		UnitySerializer perfil = Busca(56.5f);
 		int sorteio = perfil.DeserializeInt();
 		Assert.Equal(0, perfil.DeserializeInt()); // points
@@ -68,7 +68,7 @@ public class OnlineTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job20_PartidaOnlineTurnosGolEFimComPremioNosDoisLados() {
+	public void PartidaOnlineTurnosGolEFimComPremioNosDoisLados() {
 		JogoVS jogo = Partida(true);
 		Assert.Equal(1, jogo.meuJogador);
 		Assert.Equal(1, jogo.jogador);

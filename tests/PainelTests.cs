@@ -27,7 +27,7 @@ public class PainelTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job9_EstatisticasMostramTotaisSeloERankingDoLeaderboard() {
+	public void EstatisticasMostramTotaisSeloERankingDoLeaderboard() {
 		Conecta("p1", "Ana");
 		Comeca(350);
 		P31Prefs.setInt("partidasGanhasMP", 3);
@@ -45,7 +45,7 @@ public class PainelTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job10_DivisaoOnlineMostraTimeSeloFaixaPromocaoConquistaPlacarEFoto() {
+	public void DivisaoOnlineMostraTimeSeloFaixaPromocaoConquistaPlacarEFoto() {
 		Conecta("p1", "Ana");
 		Environment.SetEnvironmentVariable("FACEBOOK_USER_ID", "u1");
 		Comeca(350, () => P31Prefs.setInt("tutorial", 2));
@@ -71,7 +71,7 @@ public class PainelTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job11_PaineisDeOuroEUpgradesCrescemESaem() {
+	public void PaineisDeOuroEUpgradesCrescemESaem() {
 		saida.Append(Host.Start("Menu"));
 		Roda("tick 1");
 		Assert.Contains("Ads: fetch rewarded ad", Troca("MenuFreeGold"));
@@ -96,7 +96,7 @@ public class PainelTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job12_FacebookIniciaConectaDaBonusESalvaIdECompartilhaOPrint() {
+	public void FacebookIniciaConectaDaBonusESalvaIdECompartilhaOPrint() {
 		Environment.SetEnvironmentVariable("FACEBOOK_USER_ID", "u1");
 		saida.Append(Host.Start("Menu"));
 		Assert.Contains("Facebook: init", saida.ToString());
@@ -129,7 +129,7 @@ public class PainelTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job13_AnunciosIniciamEPlayESaveFicamTravadosAteOAnuncio() {
+	public void AnunciosIniciamEPlayESaveFicamTravadosAteOAnuncio() {
 		saida.Append(Host.Start("Menu"));
 		Assert.Contains("Ads: start", saida.ToString());
 		P31Prefs.setInt("Ads", 2);
@@ -156,7 +156,7 @@ public class PainelTests : IDisposable {
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
-	public void Job15_ConvidarAmigoPedePlayGamesOuAbreOSeletor(bool conectado) {
+	public void ConvidarAmigoPedePlayGamesOuAbreOSeletor(bool conectado) {
 		if (conectado) {
 			Conecta("p1", "Ana");
 			Environment.SetEnvironmentVariable("GPG_ROOM_PORT", PortaLivre().ToString());
@@ -173,7 +173,7 @@ public class PainelTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job16_OponenteDesconectouMostraOPromptPeloPromptMenu() {
+	public void OponenteDesconectouMostraOPromptPeloPromptMenu() {
 		saida.Append(Host.Start("Menu"));
 		Roda("tick 1");
 		Roda("tap OponenteDesconectou Desconectou");

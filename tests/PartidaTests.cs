@@ -22,7 +22,7 @@ public class PartidaTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job17_PartidaContraOComputadorGolFimDeTempoETelaDeVitoria() {
+	public void PartidaContraOComputadorGolFimDeTempoETelaDeVitoria() {
 		Jogo jogo = Partida("Dia", "BRASIL", 1);
 		Assert.Equal("TIME-PAULISTA", Sprite("NGUIflag2"));
 		Assert.Equal("TIME-CARIOCA", Sprite("NGUIflag1"));
@@ -67,7 +67,7 @@ public class PartidaTests : IDisposable {
 	[InlineData("BRASIL", 30, 100, "pinn06", 1, 0)]
 	[InlineData("EUROPA", 50, 300, "pinn07", 0, 1)]
 	[InlineData("MUNDO", 70, 500, "pinn08", 0, 0)]
-	public void Job18_RodadaPagaECarregaACopaCampeaoPagaEVoltaAoMenu(string copa, int premio, int premioCampeao, string conquista, int europa, int mundo) {
+	public void RodadaPagaECarregaACopaCampeaoPagaEVoltaAoMenu(string copa, int premio, int premioCampeao, string conquista, int europa, int mundo) {
 		Partida("Noite", copa, 8);
 		Fim(1, 0);
 		Assert.Equal("+" + premio, Label("NGUIPrize"));
@@ -96,7 +96,7 @@ public class PartidaTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job19_PausaParaOTempoEEscapeRetomaSairPerdendoContaDerrota() {
+	public void PausaParaOTempoEEscapeRetomaSairPerdendoContaDerrota() {
 		Jogo jogo = Partida("Dia", "BRASIL", 3);
 		Roda("set Bola golsP2 1");
 		Roda("tap PauseNGUI Pausa");
@@ -127,7 +127,7 @@ public class PartidaTests : IDisposable {
 	}
 
 	[Fact]
-	public void Job21_AjudantesDaPartidaCameraTravadaSombraEstrelaTorcidaEViewport() {
+	public void AjudantesDaPartidaCameraTravadaSombraEstrelaTorcidaEViewport() {
 		Jogo jogo = Partida("Chuva", "BRASIL", 1);
 		Assert.Null(GameObject.Find("SegueBolaAndroid")); // only online matches draw the ball with it
 		Assert.False(GameObject.Find("Torcida").GetComponent<Torcida>().enabled);
