@@ -1,4 +1,4 @@
-// The Menu scene's jobs 1 to 8 through the host: the main menu, the menu switch, settings, the cups
+// The Menu scene through the host: the main menu, the menu switch, settings, the cups
 // and cup panels, the team, ball and skill shops; then the rules they rest on (the starting save
 // of a new player, a cup already in progress, the ad after a match and the "compra" check).
 using System;

@@ -1,4 +1,4 @@
-// Online play (jobs 14 and 20) through the host: this host searches and plays with the game's own
+// Online play through the host: this host searches and plays with the game's own
 // scripts while the test is the other phone over loopback. The test speaks the room stand-in's
 // framing (a 4-byte little-endian length, then the bytes; the first frame is the hello "id\nname")
 // and builds and reads the messages with the game's own UnitySerializer.

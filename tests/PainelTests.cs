@@ -1,4 +1,4 @@
-// The menu panels of jobs 9 to 13, 15 and 16 through the host (stats, online division, the gold and
+// The menu panels through the host (stats, online division, the gold and
 // upgrade panels, Facebook, ads, inviting a friend, the opponent who left), then the rules they rest
 // on: the division from points, the rank's ending, achievements and bonuses given once, the ads'
 // branches and the realtime messages' UnitySerializer.
@@ -185,7 +185,7 @@ public class PainelTests : IDisposable {
 		Assert.Empty(Engine.errors);
 	}
 
-	// ---- the rules the jobs rest on
+	// ---- the rules the panels rest on
 
 	/// <summary>10 less a division per 100 points, never below 1; the best (lowest) is kept as MaiorDivisao.</summary>
 	[Theory]

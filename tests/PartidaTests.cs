@@ -1,4 +1,4 @@
-// The match against the computer (jobs 17, 18, 19 and 21) through the host. The Copa scene's own
+// The match against the computer through the host. The Copa scene's own
 // scripts are not in the repository, so each test saves the cup in progress and its round, opens
 // the Menu, sets the opponent in the options and loads the match scene, as Copa would.
 using System;
