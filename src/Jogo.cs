@@ -11,7 +11,6 @@ public class Jogo : MonoBehaviour {
 	public int forcacontrol = 1;
 	public Transform cam;
 	public CamMove camScript;
-	private GameObject objeto;
 	private OpcoesDeJogo opcoes;
 	[Header ("CONTROLES E PLACAR  _____")]
 	public UISprite NGUItraco;
@@ -139,8 +138,7 @@ public class Jogo : MonoBehaviour {
 	float forca5 = 10.0f;
 		
 	void Awake () {
-		objeto = GameObject.Find("Opcoes");
-		opcoes = objeto.GetComponent<OpcoesDeJogo>();
+		opcoes = GameObject.Find("Opcoes").GetComponent<OpcoesDeJogo>();
 		// In multiplayer this component turns itself off and the CPU flag is cleared, so none of
 		// the CPU logic below runs. Only meuJogador is set, from the server role.
 		if(opcoes.MULTIPLAYER){

@@ -1918,19 +1918,15 @@ public class JogoVS : MonoBehaviour
             case "Jogo":
             if(jogador != meuJogador)
             {
-                Quaternion cam_rotation = deserializer.DeserializeQuaternion();
-                cam.rotation = cam_rotation;
+                cam.rotation = deserializer.DeserializeQuaternion();
 
-                Vector3 cam_position = deserializer.DeserializeVector3();
-                cam.position = cam_position;
+                cam.position = deserializer.DeserializeVector3();
 
                 // The remote clock replaces the local one each message, so while the opponent
                 // kicks the match time shown here follows theirs.
-                float t_update = deserializer.DeserializeFloat();
-                t = t_update;
+                t = deserializer.DeserializeFloat();
 
-                float timerChute_update = deserializer.DeserializeFloat();
-                barraTempoChuteOP.fillAmount = timerChute_update;
+                barraTempoChuteOP.fillAmount = deserializer.DeserializeFloat();
                 
                                 
                 Vector3 bola_position = deserializer.DeserializeVector3();

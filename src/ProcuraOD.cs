@@ -288,7 +288,7 @@ public class ProcuraOD : MonoBehaviour {
 		
 		var stream = new UnitySerializer(data);
 		
-		int passaSorteio = (int)stream.DeserializeInt();
+		int passaSorteio = stream.DeserializeInt();
 		
 		// The player with the larger draw becomes server. If the draws are equal, neither side is
 		// server.
@@ -299,7 +299,7 @@ public class ProcuraOD : MonoBehaviour {
 			OpcoesDeJogo.Instance.SERVER = false;
 		}
 		
-		int odLevel = (int)stream.DeserializeInt();
+		int odLevel = stream.DeserializeInt();
 		
 		// The opponent's division is 10 minus its points in hundreds; for example, 350 points
 		// gives 7. With zero points it stays at the last value, starting at 10.
@@ -312,29 +312,29 @@ public class ProcuraOD : MonoBehaviour {
 		
 		divisaoTextoOP.text = divisaoOP.ToString();
 		
-		string passaTimeCPU = (string)stream.DeserializeString();		
+		string passaTimeCPU = stream.DeserializeString();		
 		OpcoesDeJogo.Instance.TIMECPU = passaTimeCPU;
 		
 		escudoTimeOP.spriteName = "TIME-" + passaTimeCPU;
 		
-		skillOP1 = (int)stream.DeserializeInt();
+		skillOP1 = stream.DeserializeInt();
 		OpcoesDeJogo.Instance.skillOP1 = skillOP1;
-		skillOP2 = (int)stream.DeserializeInt();
+		skillOP2 = stream.DeserializeInt();
 		OpcoesDeJogo.Instance.skillOP2 = skillOP2;
-		skillOP3 = (int)stream.DeserializeInt();
+		skillOP3 = stream.DeserializeInt();
 		OpcoesDeJogo.Instance.skillOP3 = skillOP3;
-		skillOP4 = (int)stream.DeserializeInt();
+		skillOP4 = stream.DeserializeInt();
 		OpcoesDeJogo.Instance.skillOP4 = skillOP4;
 		
 		VerificaSkillsOP();
 		
-		string passaNomeGC = (string)stream.DeserializeString();
+		string passaNomeGC = stream.DeserializeString();
 		
 		OpcoesDeJogo.Instance.nomeGCOP = passaNomeGC; 
 		
 		nomeGCP2.text = passaNomeGC;
 		
-		string passaIDFace = (string)stream.DeserializeString();
+		string passaIDFace = stream.DeserializeString();
 		
 		// The photo is only fetched for a real id; an empty or hyphen id keeps the default
 		// picture.
@@ -348,7 +348,7 @@ public class ProcuraOD : MonoBehaviour {
 		}
 		
 		// The server's pick of field; a client loads it in CronometroInicio.
-		fase = (string)stream.DeserializeString();
+		fase = stream.DeserializeString();
 		
 		StartCoroutine("IniciaJogo");
 		
@@ -363,7 +363,7 @@ public class ProcuraOD : MonoBehaviour {
 		
 		var stream = new UnitySerializer(data);
 		
-		int passaSorteio = (int)stream.DeserializeInt();
+		int passaSorteio = stream.DeserializeInt();
 		
 		if(passaSorteio < OpcoesDeJogo.Instance.SorteioServer)
 		{
@@ -372,7 +372,7 @@ public class ProcuraOD : MonoBehaviour {
 			OpcoesDeJogo.Instance.SERVER = false;
 		}
 		
-		int odLevel = (int)stream.DeserializeInt();
+		int odLevel = stream.DeserializeInt();
 		
 		if(odLevel > 0)
 		{
@@ -383,29 +383,29 @@ public class ProcuraOD : MonoBehaviour {
 		
 		divisaoTextoOP.text = divisaoOP.ToString();
 		
-		string passaTimeCPU = (string)stream.DeserializeString();		
+		string passaTimeCPU = stream.DeserializeString();		
 		OpcoesDeJogo.Instance.TIMECPU = passaTimeCPU;
 		
 		escudoTimeOP.spriteName = "TIME-" + passaTimeCPU;
 		
-		skillOP1 = (int)stream.DeserializeInt();
+		skillOP1 = stream.DeserializeInt();
 		OpcoesDeJogo.Instance.skillOP1 = skillOP1;
-		skillOP2 = (int)stream.DeserializeInt();
+		skillOP2 = stream.DeserializeInt();
 		OpcoesDeJogo.Instance.skillOP2 = skillOP2;
-		skillOP3 = (int)stream.DeserializeInt();
+		skillOP3 = stream.DeserializeInt();
 		OpcoesDeJogo.Instance.skillOP3 = skillOP3;
-		skillOP4 = (int)stream.DeserializeInt();
+		skillOP4 = stream.DeserializeInt();
 		OpcoesDeJogo.Instance.skillOP4 = skillOP4;
 		
 		VerificaSkillsOP();
 		
-		string passaNomeGC = (string)stream.DeserializeString();
+		string passaNomeGC = stream.DeserializeString();
 		
 		OpcoesDeJogo.Instance.nomeGCOP = passaNomeGC; 
 		
 		nomeGCP2.text = passaNomeGC;
 		
-		string passaIDFace = (string)stream.DeserializeString();
+		string passaIDFace = stream.DeserializeString();
 		
 		if(passaIDFace != "-" && passaIDFace != string.Empty)
 		{
@@ -416,7 +416,7 @@ public class ProcuraOD : MonoBehaviour {
 	        });
 		}
 		
-		fase = (string)stream.DeserializeString();
+		fase = stream.DeserializeString();
 		
 		StartCoroutine("IniciaJogo");
 		
