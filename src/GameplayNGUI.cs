@@ -30,9 +30,6 @@ public class GameplayNGUI : MonoBehaviour
 	private int moedas;
 	public int precoExtratime;
 	public int precoContinue;
-	
-	private static Dictionary<string,int> ds;
-	private static Dictionary<string,int> dt;
 
 	void Start() {
 		if(tacaWin != null) {

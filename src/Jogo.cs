@@ -750,33 +750,33 @@ public class Jogo : MonoBehaviour {
 		jogoiniciou = 1;
 		// The ball is locked and the turn flags are reset. The turn switches on the next rest.
 		travado = 1;
-		float forcaTotal = 0;
+		float randForca = 0;
 		if(forcaChute == 0){ //Eh jogador
 			// The player's fire shot needs power above a skill-based threshold. For example,
 			// skill2 = 10 gives ceil(143) = 143.
 			if (forca > Mathf.Ceil(148-OpcoesDeJogo.Instance.skill2*0.5f)) {
 				fogoCopia.GetComponent<ParticleSystem>().Play();
-				forcaTotal = Random.Range(forca2,forca3);
+				randForca = Random.Range(forca2,forca3);
 				audioTiro.Play();
-				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / forcaTotal , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
+				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / randForca , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
 	        	rigidbody.AddTorque(cam.transform.forward.x * (forca*8.15f), 0.0f, cam.transform.forward.z * (forca*9.15f));
 			}
 			else if (forca > 130) {
 				trail.enabled = true;
-				forcaTotal = Random.Range(forca1,forca4);
-				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / forcaTotal , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
+				randForca = Random.Range(forca1,forca4);
+				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / randForca , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
 				rigidbody.AddTorque(cam.transform.forward.x * (forca*8.15f), 0.0f, cam.transform.forward.z * (forca*9.15f));
 			}
 			else if (forca > 90) {
 				trail.enabled = false;
-				forcaTotal = Random.Range(forca2,forca5);
-				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / forcaTotal , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
+				randForca = Random.Range(forca2,forca5);
+				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / randForca , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
 				rigidbody.AddTorque(cam.transform.forward.x * (forca*4.15f), 0.0f, 0.0f);
 			}
 			else {
 				trail.enabled = false;
-				forcaTotal = Random.Range(forca2,forca3);
-				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / forcaTotal , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
+				randForca = Random.Range(forca2,forca3);
+				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / randForca , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
 				rigidbody.AddTorque(cam.transform.forward.x * (forca*2.15f), 0.0f, 0.0f);
 			}
 			controleChutePC = 0;
@@ -787,27 +787,27 @@ public class Jogo : MonoBehaviour {
 			// most and only 149 produces the fire shot.
 			if (forca > 148) {
 				fogoCopia.GetComponent<ParticleSystem>().Play();
-				forcaTotal = Random.Range(5.3f,6.8f);
+				randForca = Random.Range(5.3f,6.8f);
 				audioTiro.Play();
-				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / forcaTotal , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
+				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / randForca , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
 	        	rigidbody.AddTorque(cam.transform.forward.x * (forca*5.15f), 0.0f, cam.transform.forward.z * (forca*9.15f));
 			}
 			else if (forca > 130) {
 				trail.enabled = true;
-				forcaTotal = Random.Range(3.2f,8.7f);
-				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / forcaTotal , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
+				randForca = Random.Range(3.2f,8.7f);
+				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / randForca , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
 				rigidbody.AddTorque(cam.transform.forward.x * (forca*5.15f), 0.0f, cam.transform.forward.z * (forca*9.15f));
 			}
 			else if (forca > 90) {
 				trail.enabled = false;
-				forcaTotal = Random.Range(5.5f,9.5f);
-				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / forcaTotal , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
+				randForca = Random.Range(5.5f,9.5f);
+				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / randForca , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
 				rigidbody.AddTorque(cam.transform.forward.x * (forca*3.15f), 0.0f, 0.0f);
 			}
 			else {
 				trail.enabled = false;
-				forcaTotal = Random.Range(7.0f,10f);
-				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / forcaTotal , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
+				randForca = Random.Range(7.0f,10f);
+				rigidbody.AddForce(cam.transform.forward.x * (forca*1.15f), forca / randForca , cam.transform.forward.z * (forca*1.15f), ForceMode.Impulse);
 				rigidbody.AddTorque(cam.transform.forward.x * (forca*2.15f), 0.0f, 0.0f);
 			}
 		}

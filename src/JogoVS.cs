@@ -134,7 +134,6 @@ public class JogoVS : MonoBehaviour
     private int moedas = 0; //Guarda a quantidade de moedas atual
     private int pontos = 0; //Guarda a pontuação atual
     private int jaPerdeu = 0; //Controla se a pessoa já perdeu o jogo pq ela saiu no meio, deve diminuir pontos, apenas uma vez.
-    private static Dictionary<string, int> dw;
                                 
     public int forca = 10; //Força do chute
     public int forcacontrol = 1; //Controla se a força é 1(cresce) ou 0(diminui)
@@ -1301,7 +1300,7 @@ public class JogoVS : MonoBehaviour
     /// Opponent's kick effects. The threshold uses the opponent's skill (skillOP2), matching the
     /// rule the kicker applied with its own skill2. The string must parse as an int.
     /// </summary>
-    public void AdicionaFogo(string taxaForcaOP)
+    public void AdicionaFogo(string forcaOP)
     {
         audioChute.Play();
     
@@ -1309,12 +1308,12 @@ public class JogoVS : MonoBehaviour
         tempoChuteOP.transform.localScale = Vector3.zero;
         textoChuteOP.transform.localScale = Vector3.zero;
     
-        if(int.Parse(taxaForcaOP) > Mathf.Ceil(148.0F - (OpcoesDeJogo.Instance.skillOP2 * 0.5f)))
+        if(int.Parse(forcaOP) > Mathf.Ceil(148.0F - (OpcoesDeJogo.Instance.skillOP2 * 0.5f)))
         {
             fogoCopia.GetComponent<ParticleSystem>().Play();
             audioTiro.Play();
         }
-        else if(int.Parse(taxaForcaOP) > 130.0F)
+        else if(int.Parse(forcaOP) > 130.0F)
         {
             trail.enabled = true;
         }
@@ -1348,10 +1347,10 @@ public class JogoVS : MonoBehaviour
     /// </summary>
     IEnumerator Fim()
     {
-        UnitySerializer srlzrFim = new UnitySerializer();
-        srlzrFim.Serialize("Acabou");
-        byte[] byteArrayFim = srlzrFim.ByteArray;
-        GPGMultiplayer.sendReliableRealtimeMessageToAll(byteArrayFim);    
+        UnitySerializer serializer = new UnitySerializer();
+        serializer.Serialize("Acabou");
+        byte[] data = serializer.ByteArray;
+        GPGMultiplayer.sendReliableRealtimeMessageToAll(data);    
         
         iTween.CameraFadeAdd();
         iTween.CameraFadeDepth(999999);

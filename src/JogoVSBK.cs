@@ -943,7 +943,7 @@ public class JogoVSBK : MonoBehaviour {
 		
 		travado = 1;
 		
-		float rand = 0; 
+		float randForca = 0; 
 		
 		// Top band: above 148 - skill2/2, rounded up. skill2 = 10 gives a threshold of 143. It
 		// plays fire and the shot sound. Bands above 130 and above 90 follow, then weak kicks.
@@ -951,11 +951,11 @@ public class JogoVSBK : MonoBehaviour {
 		{
 			fogoCopia.GetComponent<ParticleSystem>().Play();
 			
-			rand = Random.Range(forca2, forca3);
+			randForca = Random.Range(forca2, forca3);
 			
 			audioTiro.Play();
 			
-			rigidbody.AddForce(new Vector3(cam.transform.forward.x * (forca*1.15f), ((forca))/rand, cam.transform.forward.z * (forca*1.15f)), ForceMode.Impulse);
+			rigidbody.AddForce(new Vector3(cam.transform.forward.x * (forca*1.15f), ((forca))/randForca, cam.transform.forward.z * (forca*1.15f)), ForceMode.Impulse);
 			
 			rigidbody.AddTorque(new Vector3(cam.transform.forward.x * (forca*5.15f), 0, cam.transform.forward.z * (forca*9.15f)));
 		}
@@ -963,9 +963,9 @@ public class JogoVSBK : MonoBehaviour {
 			
 			trail.enabled = true;
 			
-			rand = Random.Range(forca1, forca4);
+			randForca = Random.Range(forca1, forca4);
 			
-			rigidbody.AddForce(new Vector3(cam.transform.forward.x * (forca*1.15f), ((forca))/rand, cam.transform.forward.z * (forca*1.15f)), ForceMode.Impulse);
+			rigidbody.AddForce(new Vector3(cam.transform.forward.x * (forca*1.15f), ((forca))/randForca, cam.transform.forward.z * (forca*1.15f)), ForceMode.Impulse);
 			
 			rigidbody.AddTorque(new Vector3(cam.transform.forward.x * (forca*5.15f), 0, cam.transform.forward.z * (forca*9.15f)));
 		}
@@ -973,18 +973,18 @@ public class JogoVSBK : MonoBehaviour {
 			
 			trail.enabled = false;
 			
-			rand = Random.Range(forca2, forca5);
+			randForca = Random.Range(forca2, forca5);
 			
-			rigidbody.AddForce(new Vector3(cam.transform.forward.x * (forca*1.15f), ((forca))/rand, cam.transform.forward.z * (forca*1.15f)), ForceMode.Impulse);
+			rigidbody.AddForce(new Vector3(cam.transform.forward.x * (forca*1.15f), ((forca))/randForca, cam.transform.forward.z * (forca*1.15f)), ForceMode.Impulse);
 			
 			rigidbody.AddTorque(new Vector3(cam.transform.forward.x * (forca*3.15f), 0, 0));
 		}else {
 			
 			trail.enabled = false;
 			
-			rand = Random.Range(forca2, forca3);
+			randForca = Random.Range(forca2, forca3);
 			
-			rigidbody.AddForce(new Vector3(cam.transform.forward.x * (forca*1.15f), ((forca))/rand, cam.transform.forward.z * (forca*1.15f)), ForceMode.Impulse);
+			rigidbody.AddForce(new Vector3(cam.transform.forward.x * (forca*1.15f), ((forca))/randForca, cam.transform.forward.z * (forca*1.15f)), ForceMode.Impulse);
 			
 			rigidbody.AddTorque(new Vector3(cam.transform.forward.x * (forca*2.15f), 0, 0));
 		}
@@ -1028,15 +1028,15 @@ public class JogoVSBK : MonoBehaviour {
 	/// This shows the opponent's shot effects, using the opponent's skill to find the fire
 	/// threshold. The string has to be a whole number, or int.Parse throws.
 	/// </summary>
-	public void AdicionaFogo(string taxaForcaOP)
+	public void AdicionaFogo(string forcaOP)
 	{
-		if(int.Parse(taxaForcaOP) > (int)Mathf.Ceil(148 - OpcoesDeJogo.Instance.skillOP2*0.5f))
+		if(int.Parse(forcaOP) > (int)Mathf.Ceil(148 - OpcoesDeJogo.Instance.skillOP2*0.5f))
 		{
 			fogoCopia.GetComponent<ParticleSystem>().Play();
 			
 			audioTiro.Play();
 		}
-		else if(int.Parse(taxaForcaOP) > 130) {
+		else if(int.Parse(forcaOP) > 130) {
 			
 			trail.enabled = true;
 		}

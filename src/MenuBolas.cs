@@ -92,10 +92,10 @@ public class MenuBolas : MonoBehaviour {
 			// The owned mark is cleared on every owned ball, and then only the ball in use gets it
 			// back below.
 			GameObject.Find("CompradoBola" + ES2.Load<int>("minisoccer.txt?tag=bola" + y.ToString())).GetComponent<UISprite>().enabled = false;
-			GameObject Aux = GameObject.Find("Bola" + ES2.Load<int>("minisoccer.txt?tag=bola" + y.ToString()) + "Valor");
+			GameObject bolaValor = GameObject.Find("Bola" + ES2.Load<int>("minisoccer.txt?tag=bola" + y.ToString()) + "Valor");
 			// Stops the grow tween started in PoeMenu before the price is hidden.
-			iTween.Stop(Aux);
-			Aux.transform.localScale = Vector3.zero;
+			iTween.Stop(bolaValor);
+			bolaValor.transform.localScale = Vector3.zero;
 		}
 		GameObject.Find("CompradoBola" + ES2.Load<int>("minisoccer.txt?tag=bolaEmUso")).GetComponent<UISprite>().enabled = true;
 

@@ -53,25 +53,25 @@ public class MenuCopaMundo : MonoBehaviour
 
 	void VerificaTimesTournament()
 	{
-		int how = ES2.Load<int>("minisoccer.txt?tag=contagemTimes");
+		int contagemTotalTimes = ES2.Load<int>("minisoccer.txt?tag=contagemTimes");
 
-		// Nothing is unlocked while ten or fewer teams are saved; with 12 saved, teams time1 to
+		// Nothing is unlocked while nine or fewer teams are saved; with 12 saved, teams time1 to
 		// time12 are checked.
-		if (how > 9)
+		if (contagemTotalTimes > 9)
 		{
-			for (int w = 1; w <= how; w++)
+			for (int y = 1; y <= contagemTotalTimes; y++)
 			{
-				string nomes = ES2.Load<string>("minisoccer.txt?tag=time" + w.ToString());
+				string nomeTime = ES2.Load<string>("minisoccer.txt?tag=time" + y.ToString());
 
 				// Only a team whose card exists in the scene as name + "TOUR" is unlocked; saved
 				// names without a card are skipped.
-				if (GameObject.Find(nomes + "TOUR") && nomes + "TOUR" == GameObject.Find(nomes + "TOUR").name)
+				if (GameObject.Find(nomeTime + "TOUR") && nomeTime + "TOUR" == GameObject.Find(nomeTime + "TOUR").name)
 				{
-					GameObject FichaNome = GameObject.Find(nomes + "TOUR");
-					FichaNome.GetComponent<EscolheTime>().usar = 1;
+					GameObject fichaTime = GameObject.Find(nomeTime + "TOUR");
+					fichaTime.GetComponent<EscolheTime>().usar = 1;
 
 					//TIRO O "CADEADO" DO TIME
-					foreach (Transform child in FichaNome.transform)
+					foreach (Transform child in fichaTime.transform)
 					{
 						if(child.name == "Cadeado")
 						{

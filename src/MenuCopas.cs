@@ -31,8 +31,6 @@ public class MenuCopas : MonoBehaviour
 	public UILabel roundEuropa;
 	public UILabel roundMundo;
 
-	private static Dictionary<string, int> dl;
-
 	public void PoeMenu()
 	{
 		// The bar starts flat on X only, so it unrolls sideways instead of popping in from a

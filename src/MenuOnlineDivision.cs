@@ -53,10 +53,10 @@ public class MenuOnlineDivision : MonoBehaviour {
 
 		// The team in use is an index stored under "timeEmUso", and the team name is read from the
 		// key "time" plus that index.
-		string teamOS = ES2.Load<string>("minisoccer.txt?tag=time" + ES2.Load<int>("minisoccer.txt?tag=timeEmUso"));
+		string nomeTime = ES2.Load<string>("minisoccer.txt?tag=time" + ES2.Load<int>("minisoccer.txt?tag=timeEmUso"));
 
-		MenuDivisionEscudo.GetComponent<UISprite>().spriteName = "TIME-" + teamOS;
-		OpcoesDeJogo.Instance.TIMEP1 = teamOS;
+		MenuDivisionEscudo.GetComponent<UISprite>().spriteName = "TIME-" + nomeTime;
+		OpcoesDeJogo.Instance.TIMEP1 = nomeTime;
 
 		MenuDisivionSeloCor.GetComponent<CoresDivisions>().MudaCor();
 

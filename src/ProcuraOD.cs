@@ -27,7 +27,7 @@ public class ProcuraOD : MonoBehaviour {
 	/// 1 from the moment the stake is paid; a pause while it is 1 counts as a lost match.
 	/// </summary>
 	private int perderPontos = 0;
-	private int pontos;
+	private int moedasSalvas;
 	private int moedas;
 	/// <summary>
 	/// Guards the win and loss paths so only one of them records a result for each search.
@@ -47,8 +47,7 @@ public class ProcuraOD : MonoBehaviour {
 	private int divisaoOP = 10;
 	
 	void Start(){
-		// Random draw sent to the opponent; the smaller of the two draws decides which side is
-		// server.
+		// Random draw sent to the opponent; the side with the larger of the two draws is server.
 		OpcoesDeJogo.Instance.SorteioServer = Random.Range(0,100000);		
 	}
 	
@@ -151,13 +150,13 @@ public class ProcuraOD : MonoBehaviour {
 		
 		OpcoesDeJogo.Instance.MULTIPLAYER = true;
 		
-		pontos = ES2.Load<int>("minisoccer.txt?tag=moedas");
+		moedasSalvas = ES2.Load<int>("minisoccer.txt?tag=moedas");
 		
 		// The stake comes off the stored coins at once; nothing here gives it back on a
 		// disconnect.
-		ES2.Save<int>(pontos - OpcoesDeJogo.Instance.ODaposta, "minisoccer.txt?encrypt=true&tag=moedas");
+		ES2.Save<int>(moedasSalvas - OpcoesDeJogo.Instance.ODaposta, "minisoccer.txt?encrypt=true&tag=moedas");
 		
-		OpcoesDeJogo.Instance.moedas = pontos - OpcoesDeJogo.Instance.ODaposta;
+		OpcoesDeJogo.Instance.moedas = moedasSalvas - OpcoesDeJogo.Instance.ODaposta;
 		
 		AtualizaMoedas.Instance.comSom = false;
 		AtualizaMoedas.Instance.Atualiza();
@@ -205,11 +204,11 @@ public class ProcuraOD : MonoBehaviour {
 		
 		OpcoesDeJogo.Instance.MULTIPLAYER = true;
 		
-		pontos = ES2.Load<int>("minisoccer.txt?tag=moedas");
+		moedasSalvas = ES2.Load<int>("minisoccer.txt?tag=moedas");
 		
-		ES2.Save<int>(pontos - OpcoesDeJogo.Instance.ODaposta, "minisoccer.txt?encrypt=true&tag=moedas");
+		ES2.Save<int>(moedasSalvas - OpcoesDeJogo.Instance.ODaposta, "minisoccer.txt?encrypt=true&tag=moedas");
 		
-		OpcoesDeJogo.Instance.moedas = pontos - OpcoesDeJogo.Instance.ODaposta;
+		OpcoesDeJogo.Instance.moedas = moedasSalvas - OpcoesDeJogo.Instance.ODaposta;
 		
 		AtualizaMoedas.Instance.comSom = false;
 		AtualizaMoedas.Instance.Atualiza();
@@ -299,13 +298,13 @@ public class ProcuraOD : MonoBehaviour {
 			OpcoesDeJogo.Instance.SERVER = false;
 		}
 		
-		int odLevel = stream.DeserializeInt();
+		int pontosOP = stream.DeserializeInt();
 		
 		// The opponent's division is 10 minus its points in hundreds; for example, 350 points
 		// gives 7. With zero points it stays at the last value, starting at 10.
-		if(odLevel > 0)
+		if(pontosOP > 0)
 		{
-			divisaoOP = (int)(10 - Mathf.Floor(odLevel/100));
+			divisaoOP = (int)(10 - Mathf.Floor(pontosOP/100));
 		}
 		
 		SeloOP.GetComponent<CoresDivisions>().MudaCorOP(divisaoOP);
@@ -372,11 +371,11 @@ public class ProcuraOD : MonoBehaviour {
 			OpcoesDeJogo.Instance.SERVER = false;
 		}
 		
-		int odLevel = stream.DeserializeInt();
+		int pontosOP = stream.DeserializeInt();
 		
-		if(odLevel > 0)
+		if(pontosOP > 0)
 		{
-			divisaoOP = (int)(10 - Mathf.Floor(odLevel/100));
+			divisaoOP = (int)(10 - Mathf.Floor(pontosOP/100));
 		}
 		
 		SeloOP.GetComponent<CoresDivisions>().MudaCorOP(divisaoOP);

@@ -34,23 +34,23 @@ public class UIViewport : MonoBehaviour
 		{
 			if (topLeft.gameObject.activeInHierarchy)
 			{
-				Vector3 main = sourceCamera.WorldToScreenPoint(topLeft.position);
-				Vector3 corner = sourceCamera.WorldToScreenPoint(bottomRight.position);
+				Vector3 topLeftScreen = sourceCamera.WorldToScreenPoint(topLeft.position);
+				Vector3 bottomRightScreen = sourceCamera.WorldToScreenPoint(bottomRight.position);
 
 				// Normalises the screen-space corners into a viewport rect. Screen y grows upward,
-				// so corner.y is the bottom edge. For example, on a 1000x1000 screen, corners at
-				// (100,500) and (300,200) give x 0.1, y 0.2, width 0.2, height 0.3.
-				Rect rect = new Rect(main.x / Screen.width,
-					corner.y / Screen.height,
-					(corner.x - main.x) / Screen.width,
-					(main.y - corner.y) / Screen.height);
+				// so bottomRightScreen.y is the bottom edge. For example, on a 1000x1000 screen,
+				// corners at (100,500) and (300,200) give x 0.1, y 0.2, width 0.2, height 0.3.
+				Rect rect = new Rect(topLeftScreen.x / Screen.width,
+					bottomRightScreen.y / Screen.height,
+					(bottomRightScreen.x - topLeftScreen.x) / Screen.width,
+					(topLeftScreen.y - bottomRightScreen.y) / Screen.height);
 
 				// The orthographic size follows the viewport height: fullSize 1 with height 0.3
 				// gives 0.3.
-				float scale = fullSize * rect.height;
+				float size = fullSize * rect.height;
 
 				if (rect != mCam.rect) mCam.rect = rect;
-				if (mCam.orthographicSize != scale) mCam.orthographicSize = scale;
+				if (mCam.orthographicSize != size) mCam.orthographicSize = size;
 
 				mCam.enabled = true;
 			}
