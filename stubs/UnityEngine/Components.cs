@@ -52,15 +52,12 @@ namespace UnityEngine {
 	}
 	public class BoxCollider : Collider { }
 	public class SphereCollider : Collider { }
-	public class MeshCollider : Collider { }
 
 	/// <summary>What a collision call receives.</summary>
 	public class Collision {
 		public GameObject gameObject { get; }
 		public Vector3 relativeVelocity { get; }
 		public Collision(GameObject other, Vector3 relativeVelocity) { gameObject = other; this.relativeVelocity = relativeVelocity; }
-		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public class Texture : Object { }
@@ -133,7 +130,6 @@ namespace UnityEngine {
 	public class ParticleSystem : Component {
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class TrailRenderer : Renderer {
@@ -143,8 +139,6 @@ namespace UnityEngine {
 	public class Animation : Behaviour {
 		public string playing { get; private set; }
 		public bool isPlaying { get { return playing != null; } }
-		public bool Play() { playing = "default"; return true; }
 		public bool Play(string clip) { playing = clip; return true; }
-		public void Stop() { playing = null; }
 	}
 }

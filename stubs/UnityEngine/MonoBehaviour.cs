@@ -96,12 +96,11 @@ namespace UnityEngine {
 			coroutines.Clear();
 		}
 
-		public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation { method = methodName, at = Time.time + time, repeat = -1 }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) {
 			invokes.Add(new Engine.Invocation { method = methodName, at = Time.time + time, repeat = repeatRate });
 		}
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
 
-		public static new void print(object message) { Debug.Log(message); }
+		public static void print(object message) { Debug.Log(message); }
 	}
 }

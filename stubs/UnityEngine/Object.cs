@@ -47,7 +47,6 @@ namespace UnityEngine {
 			}
 			return null;
 		}
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public sealed class GameObject : Object {
@@ -113,8 +112,6 @@ namespace UnityEngine {
 		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		/// <summary>Calls the named method (private ones too) on every script of this object; not on an inactive object.</summary>
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options) {
 			if (!activeInHierarchy) return;
@@ -175,19 +172,12 @@ namespace UnityEngine {
 		internal virtual void OnCopied() { }
 
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
 
 		public Collider collider { get { return gameObject.collider; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Camera camera { get { return gameObject.camera; } }
-		public Animation animation { get { return gameObject.animation; } }
 
-		public void SendMessage(string method) { gameObject.SendMessage(method); }
-		public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
-		public void SendMessage(string method, SendMessageOptions options) { gameObject.SendMessage(method, options); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { gameObject.SendMessage(method, value, options); }
 	}
 
 	public class Behaviour : Component {
